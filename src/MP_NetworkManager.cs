@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.Networking;
+using Football;
+
+/// <summary>
+/// Has no members of its own and behaves as NetworkManager.
+/// </summary>
+public class MP_NetworkManager : NetworkManager
+{
+
+}

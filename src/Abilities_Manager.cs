@@ -251,7 +251,7 @@ public class Abilities_Manager
 	/// With a null player, falls back to the first entry of playersPrevPossession; returns if that
 	/// list is empty.
 	/// </summary>
-	public static void clearReceiverBonus (Player player)
+	public static void clearReceiverBonus (Player player = null)
 	{
 		if (player == null) {
 			if (Soccer.matchCurrent.playersPrevPossession.Count > 0) {

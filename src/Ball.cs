@@ -21,6 +21,9 @@ public partial class Ball : MonoBehaviour
 
     public Rigidbody rigid_body;
 
+    private Vector3 shadow_scale;   // resting scale of the shadow, scaled by ball height
+    private Vector3 velocity_prev;  // velocity of the last unpaused frame, restored after a pause
+
     /// <summary>
     /// Set while paused so the next unpaused frame restores velocity_prev.
     /// </summary>
@@ -1141,7 +1144,7 @@ public partial class Ball : MonoBehaviour
 
             if (Soccer.matchCurrent.playerInPossession != null)
             {
-                if (Soccer.matchCurrent.playerInPossession.match_Var.pitchPosition.lengthways == Football.Position_Lengthways.GOALIE)
+                if (Soccer.matchCurrent.playerInPossession.match_Var.pitchPosition.lengthways == Football.Pitch_Length.GK)
                 {
                     Soccer.matchCurrent.playerInPossession.match_Var.gk_Timer = Time.fixedTime + 1.0f;
                 }
@@ -1274,7 +1277,7 @@ public partial class Ball : MonoBehaviour
             Soccer.ball_InPossession_Timer = Time.fixedTime + 0.25f;
             if (Soccer.matchCurrent.playerInPossession != null)
             {
-                if (Soccer.matchCurrent.playerInPossession.match_Var.pitchPosition.lengthways == Football.Position_Lengthways.GOALIE)
+                if (Soccer.matchCurrent.playerInPossession.match_Var.pitchPosition.lengthways == Football.Pitch_Length.GK)
                 {
                     Soccer.matchCurrent.playerInPossession.match_Var.gk_Timer = Time.fixedTime + 1.0f;
                 }

@@ -4,6 +4,7 @@ public partial class Camera_HeightWidthRatio : MonoBehaviour
 {
     private float HeightWidth_ratio;
     private float ratio_change;
+    private Vector3 pos_init;
 
     void Start()
     {

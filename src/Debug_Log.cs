@@ -7,6 +7,12 @@ using UnityEngine;
 public class Debug_Log : MonoBehaviour {
   public static Debug_Log log;                  // For filtering Debug.Log()
 
+  // Priorities by name, cast to int for Out (3 is Out's default priority)
+  public enum DisplayNum {
+    THREE = 3,
+    FIVE = 5
+  };
+
   // DEBUG.LOG FILTER - Will filter the debug log output to only
   // ***WILL ONLY WORK WITH GAME OBJECTS! CHARACTERS, CANVAS, ETC. ETC.***
   public string filter_text;

@@ -3,6 +3,7 @@ using UnityEngine;
 public partial class GUIColorMesh : MonoBehaviour {
 	
 	private Mesh mesh;
+	private Vector3[] vertices;
 	private Color32[] colors;
 
 	public Color32 color_01;

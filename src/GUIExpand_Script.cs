@@ -14,6 +14,8 @@ public partial class GUIExpand_Script : MonoBehaviour {
     [HideInInspector]
     public float expand_time_end;
 
+    Vector3 scale_current;
+
     // Use this for initialization
     void Start () {
         parent = GetComponent<Image>();

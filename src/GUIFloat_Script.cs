@@ -16,6 +16,11 @@ public partial class GUIFloat_Script : MonoBehaviour {
     [HideInInspector]
     public float float_time_end;
 
+    // Float path (anchoredPosition)
+    Vector3 pos;
+    Vector3 pos_start;
+    Vector3 pos_end;
+
     // Use this for initialization
     void Start ()
     {

@@ -25,6 +25,14 @@ public partial class GUIMove_Script : MonoBehaviour {
 	[HideInInspector]
 	public float pos01_time_end;
 
+	// Positions (anchoredPosition3D); a zero start or end is filled in by Start
+	public Vector3 pos01_start;
+	public Vector3 pos01_end;
+	[HideInInspector]
+	public Vector3 pos01_exit;
+	[HideInInspector]
+	public Vector3 pos;
+
 	float waitBeforeExitDuration;
 
 

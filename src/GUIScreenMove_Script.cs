@@ -4,6 +4,7 @@ using UnityEngine.SceneManagement;
 
 public partial class GUIScreenMove_Script : MonoBehaviour {
 	Image screen;
+	Vector3 pos01_end;
 
 	// Use this for initialization
 	void Start () 

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using UnityEngine.EventSystems;
-using Football;
+using static Football;
 using Ionic.Zip;
 using UnityEngine.Networking;
 #if UNITY_IOS    
@@ -134,7 +134,7 @@ public partial class GUI_Manager : MonoBehaviour
         }
 
         // Scoreboard
-        if (Soccer.State > Game_State.FORMATION)
+        if (Soccer.State > Game_State.START)
         {
             // Bars
             if (gui_Bar_Player.isActiveAndEnabled
@@ -895,7 +895,7 @@ public partial class GUI_Manager : MonoBehaviour
         && Debug_Canvas.enabled == false
         )
         {
-            barSetActive(Debug_Canvas);
+            barSetActive(Debug_Canvas, true);
         }
         // Hide Debug Canvas if debug info is off in debug mode
         else if (Game_GlobalVar.debug

@@ -5,9 +5,6 @@ using UnityEngine.UI;
 // GUI Manager
 public partial class GUI_Manager : MonoBehaviour
 {
-    public static List<PlayerSelectRow> gui_Screen_Squad_PlayerSelectRow = new List<PlayerSelectRow>();
-    public static List<PlayerSelectRatingsRow> gui_Screen_Squad_Ratings_PlayerSelectRow = new List<PlayerSelectRatingsRow>();
-    public static List<PlayerSelectTransfersRow> gui_Screen_Transfers_PlayerSelectRow = new List<PlayerSelectTransfersRow>();
 
     public static void screen_Results()
     {
@@ -575,7 +572,7 @@ public partial class GUI_Manager : MonoBehaviour
         }
 
         // Default sort
-        if (Soccer.sort_TransferList == Football.Player_SortBy.DEFAULT)
+        if (Soccer.sort_TransferList == Football.Player_SortBy.NONE)
         {
             Transfers.sort(Football.Player_SortBy.WEEK);
         }

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Football;
+using static Football;
 using I2.Loc;
 using Stores;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Football;
 
 public partial class Game_Controls : MonoBehaviour
 {
@@ -9,8 +8,13 @@ public partial class Game_Controls : MonoBehaviour
     /// </summary>
     public static bool lastSwipeIsKick = false;
 
+    // The current swipe (a struct; reset on each press)
+    public static Gesture_Swipe gestureSwipe;
+
     float m_startTime;
     bool m_couldbeswipe;
+    Vector3 m_touchStart;   // press position
+    Vector3 m_touchEnd;     // release position
 
     float shakeThreshold = 5f;
 
@@ -251,7 +255,7 @@ public partial class Game_Controls : MonoBehaviour
             {
                 // Kick power comes from the straight distance between the first and last points,
                 // not the length of the path.
-                ballKickPower = Soccer.ball.flickPower((gestureSwipe.touches[gestureSwipe.touches.Count - 1] - gestureSwipe.touches[0]).magnitude);
+                ballKickPower = Soccer.ball.flickPower((gestureSwipe.touches[gestureSwipe.touches.Count - 1] - gestureSwipe.touches[0]).magnitude, 1f);
             }
 
             // A hold needs 0.75 s pressed while still inside the comfort zone.

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using Football;
 
 public class Game_NotificationsManager : MonoBehaviour {
 	

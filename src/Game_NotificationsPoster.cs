@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using Football;
+using static Football;
 
 public class Game_NotificationsPoster : MonoBehaviour {
 

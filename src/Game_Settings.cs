@@ -191,6 +191,7 @@ public class Game_Settings : MonoBehaviour {
     
 	[Header("Transfers")]
 	public int TransferChance_Youth = 35;
+	public int TransferList_Size = 20; // players on the transfer list
         
     [Header("Achievement")]
     public float Achievement_ShowTime = 8f;

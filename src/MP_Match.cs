@@ -1,5 +1,5 @@
 using System.Runtime.InteropServices;
-using Football;
+using static Football;
 using UnityEngine;
 using UnityEngine.Networking;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Networking;
-using Football;
 
 /// <summary>
 /// Has no members of its own and behaves as NetworkManager.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Networking;
-using Football;
 
 public class MP_Spawner : NetworkBehaviour
 {

@@ -373,7 +373,7 @@ public class Match
             {
                 // Both players must be on the pitch, or the tackle direction would point off the
                 // field.
-                if ((playerControl_Client.match_Var.pitchPosition.lengthways != Football.Pitch_Lengthways.OUTPITCH) && (playerInPossession.match_Var.pitchPosition.lengthways != Football.Pitch_Lengthways.OUTPITCH))
+                if ((playerControl_Client.match_Var.pitchPosition.lengthways != Football.Pitch_Length.NONE) && (playerInPossession.match_Var.pitchPosition.lengthways != Football.Pitch_Length.NONE))
                 {
                     if (Time.fixedTime >= this.AI_slideTackle_checkTimer)
                     {

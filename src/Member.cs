@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
 
-using Football;
+using static Football;
 
 [System.Serializable]
 public class Member

@@ -43,6 +43,10 @@ public partial class Player : MonoBehaviour {
 	public Color colorPlayer;
 	[HideInInspector]
 	public Color colorPointer;
+
+	// Per-match state; a struct field, so each Player has its own from creation
+	[HideInInspector]
+	public Player_Match_Var match_Var;
    	   
     void OnEnable () {
         Event_Manager.GetPossession += OnGetPossession;
@@ -822,7 +826,7 @@ public partial class Player : MonoBehaviour {
 						// The 60-minute rating is given once, guarded by played_60mins.
 						if(match_Var.member_MatchOnly.match_Var.played_60mins == false && match_Var.member_MatchOnly.match_Var.time_played >= 60f) {
 							match_Var.member_MatchOnly.match_Var.played_60mins = true;
-							add_MatchRating(Match_Rating.PLAYED_60MINS);
+							add_MatchRating(Match_Rating.PLAYED_60_MINS);
 							if(Soccer.matchCurrent.match_timer < 60f) Debug_Log.Out("Player.Update: Warning too much time on pitch!!! Player = " + name + ", has played = " + match_Var.member_MatchOnly.match_Var.time_played + ", is more then match timer = " + Soccer.matchCurrent.match_timer, 4, null, Debug_Log_Color.RED);
 						}
 					
@@ -2494,36 +2498,36 @@ public partial class Player : MonoBehaviour {
 	/// A match is found by comparing the pitch slot's lengthways band and across lane; CF accepts
 	/// every lane in the F band.
 	/// </summary>
-	public bool isMemberPositionEqualsPlayerPosition (Position memberPosition) {
-		if(memberPosition == Position.NONE) {
+	public bool isMemberPositionEqualsPlayerPosition (Football.Position memberPosition) {
+		if(memberPosition == Football.Position.NONE) {
 			return false;
-		} else if(memberPosition == Position.GK && match_Var.pitchPosition.lengthways == Pitch_Length.GK) {
+		} else if(memberPosition == Football.Position.GK && match_Var.pitchPosition.lengthways == Pitch_Length.GK) {
 			return true;
-		} else if(memberPosition == Position.LB && match_Var.pitchPosition.lengthways == Pitch_Length.D && match_Var.pitchPosition.across == Pitch_Across.L) {
+		} else if(memberPosition == Football.Position.LB && match_Var.pitchPosition.lengthways == Pitch_Length.D && match_Var.pitchPosition.across == Pitch_Across.L) {
 			return true;
-		} else if(memberPosition == Position.LWB && match_Var.pitchPosition.lengthways == Pitch_Length.DM && match_Var.pitchPosition.across == Pitch_Across.L) {
+		} else if(memberPosition == Football.Position.LWB && match_Var.pitchPosition.lengthways == Pitch_Length.DM && match_Var.pitchPosition.across == Pitch_Across.L) {
 			return true;
-		} else if(memberPosition == Position.CB && match_Var.pitchPosition.lengthways == Pitch_Length.D && (match_Var.pitchPosition.across == Pitch_Across.CL || match_Var.pitchPosition.across == Pitch_Across.CC || match_Var.pitchPosition.across == Pitch_Across.CR)) {
+		} else if(memberPosition == Football.Position.CB && match_Var.pitchPosition.lengthways == Pitch_Length.D && (match_Var.pitchPosition.across == Pitch_Across.CL || match_Var.pitchPosition.across == Pitch_Across.CC || match_Var.pitchPosition.across == Pitch_Across.CR)) {
 			return true;
-		} else if(memberPosition == Position.RB && match_Var.pitchPosition.lengthways == Pitch_Length.D && match_Var.pitchPosition.across == Pitch_Across.R) {
+		} else if(memberPosition == Football.Position.RB && match_Var.pitchPosition.lengthways == Pitch_Length.D && match_Var.pitchPosition.across == Pitch_Across.R) {
 			return true;
-		} else if(memberPosition == Position.RWB && match_Var.pitchPosition.lengthways == Pitch_Length.DM && match_Var.pitchPosition.across == Pitch_Across.R) {
+		} else if(memberPosition == Football.Position.RWB && match_Var.pitchPosition.lengthways == Pitch_Length.DM && match_Var.pitchPosition.across == Pitch_Across.R) {
 			return true;
-		} else if(memberPosition == Position.LM && match_Var.pitchPosition.lengthways == Pitch_Length.M && match_Var.pitchPosition.across == Pitch_Across.L) {
+		} else if(memberPosition == Football.Position.LM && match_Var.pitchPosition.lengthways == Pitch_Length.M && match_Var.pitchPosition.across == Pitch_Across.L) {
 			return true;
-		} else if(memberPosition == Position.RM && match_Var.pitchPosition.lengthways == Pitch_Length.M && match_Var.pitchPosition.across == Pitch_Across.R) {
+		} else if(memberPosition == Football.Position.RM && match_Var.pitchPosition.lengthways == Pitch_Length.M && match_Var.pitchPosition.across == Pitch_Across.R) {
 			return true;
-		} else if(memberPosition == Position.DM && match_Var.pitchPosition.lengthways == Pitch_Length.DM && (match_Var.pitchPosition.across == Pitch_Across.CL || match_Var.pitchPosition.across == Pitch_Across.CC || match_Var.pitchPosition.across == Pitch_Across.CR)) {
+		} else if(memberPosition == Football.Position.DM && match_Var.pitchPosition.lengthways == Pitch_Length.DM && (match_Var.pitchPosition.across == Pitch_Across.CL || match_Var.pitchPosition.across == Pitch_Across.CC || match_Var.pitchPosition.across == Pitch_Across.CR)) {
 			return true;
-		} else if(memberPosition == Position.CM && match_Var.pitchPosition.lengthways == Pitch_Length.M && (match_Var.pitchPosition.across == Pitch_Across.CL || match_Var.pitchPosition.across == Pitch_Across.CC || match_Var.pitchPosition.across == Pitch_Across.CR)) {
+		} else if(memberPosition == Football.Position.CM && match_Var.pitchPosition.lengthways == Pitch_Length.M && (match_Var.pitchPosition.across == Pitch_Across.CL || match_Var.pitchPosition.across == Pitch_Across.CC || match_Var.pitchPosition.across == Pitch_Across.CR)) {
 			return true;
-		} else if(memberPosition == Position.AM && match_Var.pitchPosition.lengthways == Pitch_Length.AM && (match_Var.pitchPosition.across == Pitch_Across.CL || match_Var.pitchPosition.across == Pitch_Across.CC || match_Var.pitchPosition.across == Pitch_Across.CR)) {
+		} else if(memberPosition == Football.Position.AM && match_Var.pitchPosition.lengthways == Pitch_Length.AM && (match_Var.pitchPosition.across == Pitch_Across.CL || match_Var.pitchPosition.across == Pitch_Across.CC || match_Var.pitchPosition.across == Pitch_Across.CR)) {
 			return true;
-		} else if(memberPosition == Position.LW && match_Var.pitchPosition.lengthways == Pitch_Length.AM && match_Var.pitchPosition.across == Pitch_Across.L) {
+		} else if(memberPosition == Football.Position.LW && match_Var.pitchPosition.lengthways == Pitch_Length.AM && match_Var.pitchPosition.across == Pitch_Across.L) {
 			return true;
-		} else if(memberPosition == Position.RW && match_Var.pitchPosition.lengthways == Pitch_Length.AM && match_Var.pitchPosition.across == Pitch_Across.R) {
+		} else if(memberPosition == Football.Position.RW && match_Var.pitchPosition.lengthways == Pitch_Length.AM && match_Var.pitchPosition.across == Pitch_Across.R) {
 			return true;
-		} else if(memberPosition == Position.CF && match_Var.pitchPosition.lengthways == Pitch_Length.F && (match_Var.pitchPosition.across == Pitch_Across.L || match_Var.pitchPosition.across == Pitch_Across.CL || match_Var.pitchPosition.across == Pitch_Across.CC || match_Var.pitchPosition.across == Pitch_Across.CR || match_Var.pitchPosition.across == Pitch_Across.R)) {
+		} else if(memberPosition == Football.Position.CF && match_Var.pitchPosition.lengthways == Pitch_Length.F && (match_Var.pitchPosition.across == Pitch_Across.L || match_Var.pitchPosition.across == Pitch_Across.CL || match_Var.pitchPosition.across == Pitch_Across.CC || match_Var.pitchPosition.across == Pitch_Across.CR || match_Var.pitchPosition.across == Pitch_Across.R)) {
 			return true;
 		}
 
@@ -2609,9 +2613,9 @@ public partial class Player : MonoBehaviour {
 					GUI_Manager.addScoreMessage(messageText7, test, Vector3.zero, team, oppositeDirection, posRight);
 					
 					if(team.team == Soccer.teamPlayer.team && Soccer.State == Game_State.IN_PROGRESS) {
-						if(team.match_Var.passCombo >= 5) Achievement_Manager.CompleteAchievement(AchievementID.JUST_LIKE_BRAZIL, permanent: false, achievementManager: false);
-						if(match_Var.distanceClosestOpponent >= 5f) Achievement_Manager.CompleteAchievement(AchievementID.IN_THE_OPEN, permanent: false, achievementManager: false);
-						if(Ball.curl_bend_force >= 8f) Achievement_Manager.CompleteAchievement(AchievementID.BEND_IT_LIKE_BECKS, permanent: false, achievementManager: false);
+						if(team.match_Var.passCombo >= 5) Achievement_Manager.CompleteAchievement(AchievementID.JUST_LIKE_BRAZIL, false, false);
+						if(match_Var.distanceClosestOpponent >= 5f) Achievement_Manager.CompleteAchievement(AchievementID.IN_THE_OPEN, false, false);
+						if(Ball.curl_bend_force >= 8f) Achievement_Manager.CompleteAchievement(AchievementID.BEND_IT_LIKE_BECKS, false, false);
 						Debug_Log.Out("Achievement_Manager.add_MatchRating: Ball.curl_bend_force = " + Ball.curl_bend_force, 3);
 					}
 					break;

@@ -4,6 +4,7 @@ public partial class Plugin_CarPath : MonoBehaviour
 {
 
     CarPath carpath_Script;
+    Vector3 pos_init;
     Quaternion rot_init;
 
     /// <summary>

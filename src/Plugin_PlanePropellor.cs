@@ -5,6 +5,8 @@ public partial class Plugin_PlanePropellor : MonoBehaviour
 
     public float rot_perSec = 2.0f;
 
+    Vector3 rot_current;
+
     // Use this for initialization
     void Start ()
     {

@@ -9,7 +9,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-using Football;
+using static Football;
 using Rand = UnityEngine.Random;
 
 [System.Serializable]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using Football;
+using static Football;
 
 
 public partial class Tactics_Screen_Pos_Shirt_Script : MonoBehaviour 
@@ -37,6 +37,7 @@ public partial class Tactics_Screen_Pos_Shirt_Script : MonoBehaviour
 	//--------------------
 	private Vector2 shirt_Size;
 	private Vector2 shirt_pattern_Size;
+	private Vector3 shirt_pattern_Scale_init;
 	private Sprite shirt_pattern_sprite_prev;
 
 	//--------------------
@@ -136,7 +137,7 @@ public partial class Tactics_Screen_Pos_Shirt_Script : MonoBehaviour
 
 		//--------------------
 
-		if (Soccer.State > Game_State.MENU)
+		if (Soccer.State > Game_State.START)
 		{
 			//--------------------
 

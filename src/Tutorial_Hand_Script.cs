@@ -31,6 +31,9 @@ public partial class Tutorial_Hand_Script : MonoBehaviour {
 
 	private float tap_timer = 0.0f;
 
+	private Vector3 pos;             // current hand position
+	private Vector3 gMarker_offset;  // from the hand image to the marker
+
 	void Start() {
 		if (gImage_01 != null) {
 			// Start position

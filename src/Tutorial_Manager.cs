@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using Football;
+using static Football;
 
     /// <summary>
     /// Drives the tutorials. Each one is a Tutorial_Hand_Script with a g_TutorialState. This class

@@ -29,7 +29,7 @@ public class UnityAnalytics : MonoBehaviour
         int playerGoals = Soccer.matchCurrent.score_teamPlayer;
         int opponentGoals = Soccer.matchCurrent.score_teamOpponent;
 
-        Analytics.CustomEvent("OnMatchComplete", new Dictionary<string, object>
+        UnityEngine.Analytics.Analytics.CustomEvent("OnMatchComplete", new Dictionary<string, object>
         {
             {"playerTeam", playerTeam},
             {"playerFormation", playerFormation },
@@ -54,7 +54,7 @@ public class UnityAnalytics : MonoBehaviour
         int drawQuality = Soccer.saveSettings.setting_DrawQuality;
         string language = Soccer.saveSettings.setting_Language.ToString();
 
-        Analytics.CustomEvent("OnMatchComplete_Other", new Dictionary<string, object>
+        UnityEngine.Analytics.Analytics.CustomEvent("OnMatchComplete_Other", new Dictionary<string, object>
         {
             {"versionNumber", versionNumber},
             {"camera", camera },
@@ -80,7 +80,7 @@ public class UnityAnalytics : MonoBehaviour
         // worked out.
         int cash_end = Soccer.saveData.cash;
 
-        Analytics.CustomEvent("OnSeasonComplete", new Dictionary<string, object>
+        UnityEngine.Analytics.Analytics.CustomEvent("OnSeasonComplete", new Dictionary<string, object>
         {
              {"playerTeam",  playerTeam},
              {"quality", quality },
@@ -105,7 +105,7 @@ public class UnityAnalytics : MonoBehaviour
         int ads_video_watched = Soccer.analytics.ads_video_watched;
 
 
-        Analytics.CustomEvent("OnSeasonComplete_Other", new Dictionary<string, object>
+        UnityEngine.Analytics.Analytics.CustomEvent("OnSeasonComplete_Other", new Dictionary<string, object>
         {
             {"playerTeam", playerTeam },
             {"league",league },
@@ -120,7 +120,7 @@ public class UnityAnalytics : MonoBehaviour
     /// </summary>
     public void OnError(string stateAndPrevMessage, string dateTime, string type, string log, string stackTrace)
     {
-        Analytics.CustomEvent("OnError", new Dictionary<string, object>
+        UnityEngine.Analytics.Analytics.CustomEvent("OnError", new Dictionary<string, object>
         {
             {"stateAndPrevMessage", stateAndPrevMessage },
             {"dateTime", dateTime },
@@ -138,22 +138,22 @@ public class UnityAnalytics : MonoBehaviour
     /// </summary>
     public void OnFirstMatchStarted()
     {
-        Analytics.CustomEvent("OnFirstMatchStarted");
+        UnityEngine.Analytics.Analytics.CustomEvent("OnFirstMatchStarted");
     }
 
     public void OnFirstMatchCompleted()
     {
-        Analytics.CustomEvent("OnFirstMatchCompleted");
+        UnityEngine.Analytics.Analytics.CustomEvent("OnFirstMatchCompleted");
     }
 
     public void OnShopOpened()
     {
-        Analytics.CustomEvent("OnShopOpened");
+        UnityEngine.Analytics.Analytics.CustomEvent("OnShopOpened");
     }
 
     public void OnSettingsOpened()
     {
-        Analytics.CustomEvent("OnSettingsOpened");
+        UnityEngine.Analytics.Analytics.CustomEvent("OnSettingsOpened");
     }
     #endregion
 }

@@ -71,6 +71,23 @@ public partial class Soccer : MonoBehaviour
     public static Camera Camera_Background;
     public static Camera_GradientBackground Camera_Background_Gradient;
 
+    // Start positions of the cameras (the follow cameras frame the centre spot from there)
+    public static Vector3 Camera_Follow_Isometric_pos_init;
+    public static Vector3 Camera_Follow_Overhead_pos_init;
+    public static Vector3 Camera_Follow_Side_pos_init;
+    public static Vector3 Camera_Follow_Stands_angle_init;
+    public static Vector3 Camera_Follow_Behind_pos_init;
+    public static Vector3 Camera_Follow_Behind_High_pos_init;
+    public static Vector3 Camera_Corner_pos_init;
+    public static Vector3 Camera_Follow_Retro_pos_init;
+    // Where each follow camera is heading (see CameraFollow_InBounds)
+    public static Vector3 Camera_Follow_Isometric_target;
+    public static Vector3 Camera_Follow_Overhead_target;
+    public static Vector3 Camera_Follow_Side_target;
+    public static Vector3 Camera_Follow_Behind_target;
+    public static Vector3 Camera_Follow_Behind_High_target;
+    public static Vector3 Camera_Follow_Retro_target;
+
     public static Light Sun;
     public static Light Moon;
     public static DayNightCycle dayNightCycle;
@@ -80,6 +97,7 @@ public partial class Soccer : MonoBehaviour
     public static GameObject Soccer_Objects;
     public static SpriteRenderer Soccer_Grass_Sprite;
     public static SpriteRenderer Soccer_Lines_Sprite;
+    public static Vector3 Soccer_Lines_Sprite_Scale;
     public static GameObject surroundings_01;
     public static MeshRenderer surroundings_01_renderer;
     public static Material[] surroundings_01_mat_defaultArray;
@@ -172,6 +190,9 @@ public partial class Soccer : MonoBehaviour
     public static float kick_Check_Timer = 0;
     public static Player teammateToPassTo;
     public static bool kickLong = true;
+    public static Vector3 ballPos_init;   // ball position when last kicked or held
+    public static Vector3 longKick;       // target of an AI long kick or cross (zero = none)
+    public static Vector3 kickAt;         // target of an AI shot (zero = none)
 
     public static List<Fixture> currentFixtureList = new List<Fixture>();
     public static Fixture nextFixture = new Fixture();
@@ -841,6 +862,29 @@ public partial class Soccer : MonoBehaviour
             {
                 CameraFollow_InBounds(Camera_Follow_Retro, ref Camera_Follow_Retro_target, Camera_Follow_Retro_pos_init);
             }
+        }
+    }
+
+    /// <summary>
+    /// Moves a follow camera after the ball: its start position frames the centre spot, so the
+    /// target is that position shifted by the ball's ground position, kept inside
+    /// Camera_Follow_Bounds. The camera eases towards the target, or jumps there once when
+    /// Camera_Lerp is off (a camera change during a replay).
+    /// </summary>
+    public static void CameraFollow_InBounds(Camera cam, ref Vector3 target, Vector3 posInit)
+    {
+        float x = Mathf.Clamp(ballPosRect.x, Camera_Follow_Bounds.xMin, Camera_Follow_Bounds.xMax);
+        float z = Mathf.Clamp(ballPosRect.y, Camera_Follow_Bounds.yMin, Camera_Follow_Bounds.yMax);
+        target = posInit + new Vector3(x, 0f, z);
+
+        if (Camera_Lerp)
+        {
+            cam.transform.position = Vector3.Lerp(cam.transform.position, target, Time.deltaTime * 5.0f);
+        }
+        else
+        {
+            cam.transform.position = target;
+            Camera_Lerp = true;
         }
     }
 

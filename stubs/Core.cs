@@ -150,8 +150,10 @@ namespace UnityEngine
 					any = true;
 				}
 			if (EngineHost.placeholders.TryGetValue(name, out GameObject p) && !p.destroyed) return p;
+			if (name == "Placeholders") return EngineHost.placeholders[name] = Make(name, null, true);
 			if (any) return null;
-			if (path.Length == 1) p = Make(name, null, true);
+			// A blank object lives under one blank parent, as scene objects sit under a panel or canvas.
+			if (path.Length == 1) p = Make(name, Find("Placeholders").tr, true);
 			else
 			{
 				GameObject parent = Find(name.Substring(0, name.LastIndexOf('/')));

@@ -164,5 +164,14 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class Animator : Behaviour { }
+	/// <summary>Plays nothing, so every state counts as played to the end.</summary>
+	public sealed class Animator : Behaviour
+	{
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { normalizedTime = 1f }; }
+	}
+
+	public struct AnimatorStateInfo
+	{
+		public float normalizedTime { get; internal set; }
+	}
 }

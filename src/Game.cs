@@ -48,6 +48,9 @@ public class Game : MonoBehaviour
         Game_GlobalFunc.calcCameraFrustumSize(Camera.main.transform.position.y, Camera.main.fieldOfView, Camera.main.aspect);
         // Loads the built-in Arial explicitly for dynamic text.
         Game_GlobalVar.font = Resources.GetBuiltinResource(typeof(Font), "Arial.ttf") as Font; // otherwise it will prefer build in font for dynamic fonts: https://docs.unity3d.com/ScriptReference/Resources.GetBuiltinResource.html
+        // The colour schemes' fonts are never loaded elsewhere, so each starts as the built-in font.
+        Game_GlobalVar.FontPrimary_Default = Game_GlobalVar.FontPrimary_Blocky = Game_GlobalVar.FontPrimary_Passy = Game_GlobalVar.FontPrimary_Sporty = Game_GlobalVar.FontPrimary_Pro = Game_GlobalVar.FontPrimary_Japan = Game_GlobalVar.FontPrimary_Pastel = Game_GlobalVar.font;
+        Game_GlobalVar.FontSecondary_Default = Game_GlobalVar.FontSecondary_Blocky = Game_GlobalVar.FontSecondary_Passy = Game_GlobalVar.FontSecondary_Sporty = Game_GlobalVar.FontSecondary_Pro = Game_GlobalVar.FontSecondary_Japan = Game_GlobalVar.FontSecondary_Pastel = Game_GlobalVar.font;
 
         Game_NotificationsManager.Notifications.AddListener(OnNotification);
     }

@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+
+/// <summary>
+/// Runs the host program in a process of its own, as a player starts the game: a fresh engine and
+/// fresh game statics each time, the typed commands on standard input, and what it printed back.
+/// </summary>
+public static class HostRun
+{
+    public static string NewDataPath() => Path.Combine(Path.GetTempPath(), "football-test-" + Path.GetRandomFileName());
+
+    public static string Run(string dataPath, string commands)
+    {
+        var start = new ProcessStartInfo("dotnet")
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+            UseShellExecute = false,
+        };
+        start.ArgumentList.Add(typeof(Scene).Assembly.Location);
+        start.ArgumentList.Add("--data-path");
+        start.ArgumentList.Add(dataPath);
+        using (Process p = Process.Start(start))
+        {
+            var error = p.StandardError.ReadToEndAsync();
+            p.StandardInput.Write(commands);
+            p.StandardInput.Close();
+            string output = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return output + error.Result;
+        }
+    }
+
+    /// <summary>The texts that the screen command printed, as "path: text".</summary>
+    public static List<string> Screen(string output) =>
+        output.Split('\n').Where(l => l.StartsWith("screen| ")).Select(l => l.Substring(8).TrimEnd()).ToList();
+
+    /// <summary>The exceptions the run logged (the host prints each one with its type name).</summary>
+    public static List<string> Exceptions(string output) =>
+        output.Split('\n').Where(l => l.Contains("Exception:") && !l.StartsWith("screen| ")).ToList();
+}

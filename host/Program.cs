@@ -220,6 +220,8 @@ public static class Scene
 		// The scene's template line for the message lists, which sit on placeholder objects.
 		foreach (GUIMessageScrollList_Script list in EngineHost.FindComponents(nameof(GUIMessageScrollList_Script)))
 			if (list.TextToInstantiate == null) list.TextToInstantiate = lineTemplate;
+		// The match message's inspector value: its exit raises the event the tutorials wait for (src/Tutorial_Manager.cs:125).
+		if (GUI_Manager.Message_Match_Move != null) GUI_Manager.Message_Match_Move.callbackOnExit = true;
 	}
 
 	static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);

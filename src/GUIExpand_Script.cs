@@ -16,12 +16,6 @@ public partial class GUIExpand_Script : MonoBehaviour {
 
     Vector3 scale_current;
 
-    // Use this for initialization
-    void Start () {
-        parent = GetComponent<Image>();
-        text = GetComponentInChildren<Text>();
-    }
-	
 	// Update is called once per frame
 	void Update () {
         // A start time of 0 means Expand has not been called yet.
@@ -44,6 +38,8 @@ public partial class GUIExpand_Script : MonoBehaviour {
     /// </summary>
     public void Expand(string textExpand = "Score", float waitBeforeExpand = 0, float duration = 0.75f)
     {
+        parent = GetComponent<Image>();
+        text = transform.Find("Text").GetComponent<Text>();
         parent.rectTransform.localScale = Vector3.zero;
         text.text = textExpand;
         parent.gameObject.SetActive(true);

@@ -22,7 +22,7 @@ public partial class GUIFloat_Script : MonoBehaviour {
     Vector3 pos_end;
 
     // Use this for initialization
-    void Start ()
+    void Awake ()
     {
         parent = GetComponent<Image>();
     }

@@ -407,6 +407,7 @@ public partial class GUI_Manager : MonoBehaviour
                         Debug_Log.Out("GUI_Manager.Update: Soccer.selectedPlayer = " + Soccer.selectedPlayer.ID, 3, null, Debug_Log_Color.NONE, false);
                         // Clear button state in case we're returning to select a new player
                         RowSquadButton_Click.OnClick_Button_Clear();
+                        break;
                     }
                 }
             }
@@ -430,6 +431,7 @@ public partial class GUI_Manager : MonoBehaviour
                         Debug_Log.Out("GUI_Manager.Update: Soccer.selectedPlayer = " + Soccer.selectedPlayer.ID, 3, null, Debug_Log_Color.NONE, false);
                         // Clear button state in case we're returning to select a new player
                         RowSquadTransfersButton_Click.OnClick_Clear();
+                        break;
                     }
                 }
             }
@@ -458,6 +460,7 @@ public partial class GUI_Manager : MonoBehaviour
                         Debug_Log.Out("GUI_Manager.Update: Soccer.selectedPlayer = " + Soccer.selectedPlayer.ID, 3, null, Debug_Log_Color.NONE, false);
                         // Clear button state in case we're returning to select a new player
                         RowSquadRatingsButton_Click.OnClick_Button_Clear();
+                        break;
                     }
                 }
             }

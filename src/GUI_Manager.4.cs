@@ -96,6 +96,7 @@ public partial class GUI_Manager : MonoBehaviour
                 {
                     Team t = leagueTable[i - 1];
                     row.visible = true;
+                    row.gameObject.SetActive(true);
                     row.column_01.text = i.ToString();
                     row.column_02.text = t.name;
                     row.column_03.text = t.played.ToString();

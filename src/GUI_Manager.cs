@@ -87,6 +87,29 @@ public partial class GUI_Manager : MonoBehaviour
         // One line per slot of the 11-slot tactic arrays.
         gui_Tactics_Lines = new ShapeDashed_Script[11];
         init_Tactics_Lines();
+
+        // The list screens' rows are their children Row_01, Row_02, ..., numbered as their arrays
+        // index them (index 0 unused); each row registers itself by rowNumber in its Start.
+        for (int i = 1; i < gui_Screen_FixturesRow.Length; i++)
+        {
+            childRow<Row_Fixture_Script>(gui_Screen_Fixtures, i).rowNumber = i;
+        }
+        for (int i = 1; i < gui_Screen_TableRow.Length; i++)
+        {
+            childRow<Row_Table_Script>(gui_Screen_Table, i).rowNumber = i;
+        }
+        for (int i = 1; i < gui_Row_Squad_List.Length; i++)
+        {
+            childRow<Row_Squad_Script>(gui_Screen_Squad, i).rowNumber = i;
+        }
+        for (int i = 1; i < gui_Row_Squad_RatingsList.Length; i++)
+        {
+            childRow<Row_Squad_Ratings_Script>(gui_Screen_Squad_Ratings, i).rowNumber = i;
+        }
+        for (int i = 1; i < gui_Row_Transfers_List.Length; i++)
+        {
+            childRow<Row_Transfers_Script>(gui_Screen_Transfers, i).rowNumber = i;
+        }
     }
 
     /// <summary>
@@ -112,6 +135,11 @@ public partial class GUI_Manager : MonoBehaviour
             return field.Substring(3);
         }
         return field;
+    }
+
+    static T childRow<T>(Image screen, int number) where T : Component
+    {
+        return screen.transform.Find("Row_" + number.ToString("00")).GetComponent<T>();
     }
 
     static GUIButton_Script[] childButtons(Image parent, int count)

@@ -491,11 +491,9 @@ public class League
                     }
                     if (league.league == 3)
                     {
-                        // The check compares against 18 while the message prints 17, so the logged
-                        // expected value differs from the one tested.
                         if (league.numTeams != 18)
                         {
-                            Debug_Log.Out("League.checkNumTeamsInLeague: Country = " + league.country + ", league = " + league.league + ", numTeams = " + league.numTeams + ", expected = 17", 4, null, Debug_Log_Color.RED, false);
+                            Debug_Log.Out("League.checkNumTeamsInLeague: Country = " + league.country + ", league = " + league.league + ", numTeams = " + league.numTeams + ", expected = 18", 4, null, Debug_Log_Color.RED, false);
                         }
                     }
                     if (league.league == 4)

@@ -287,6 +287,7 @@ public class MP_Manager : MonoBehaviour
             GameObject.Destroy(Soccer.player_MP.gameObject);
         }
 
+        Soccer.teamOpponent = Soccer.teamPractice;
         Soccer.teamPlayer.initPlayers();
         Soccer.teamOpponent.initPlayers();
         Soccer.SpawnBall();
@@ -383,7 +384,8 @@ public class MP_Manager : MonoBehaviour
                 Soccer.match_MP.Tactic_Client = new Tactic();
                 Soccer.match_MP.Tactic_Client.formation = msg.formation;
 
-                if (Soccer.tactics.TryGetValue(Soccer.match_MP.Tactic_Client.formation, out Soccer.match_MP.Tactic_Client)) { }
+                Soccer.match_MP.Tactic_Client.formation_length_attack = new Football.Pitch_Length[11];
+                Soccer.match_MP.Tactic_Client.formation_across_attack = new Football.Pitch_Across[11];
 
                 // Receive the tactic data from the network
                 for (int i = 0; i < 11; i++)
@@ -528,7 +530,7 @@ public class MP_Manager : MonoBehaviour
     public static void MP_ClientReady_Send(bool ready)
     {
         MP_Message_ClientReady clientMessage = new MP_Message_ClientReady();
-        clientMessage.isReady = true;
+        clientMessage.isReady = ready;
 
         MP_Manager.manager.client.Send(MsgType_ClientReady, clientMessage);
     }

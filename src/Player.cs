@@ -174,7 +174,7 @@ public partial class Player : MonoBehaviour {
         // as the lerp factor smooths motion between network updates; none of the local match logic
         // runs.
         if(Soccer.State == Game_State.MP_JOIN) {
-			if(Soccer.match_MP.interpolate_players && team.match_Var.MPObjects[match_Var.index] != null) {
+			if(Soccer.match_MP != null && Soccer.match_MP.interpolate_players && team.match_Var.MPObjects[match_Var.index] != null) {
 				transform.position = Vector3.Lerp(transform.position, team.match_Var.MPObjects[match_Var.index].transform.position, team.match_Var.MPObjects[match_Var.index].networkTransform.sendInterval);
 				transform.rotation = Quaternion.Lerp(transform.rotation, team.match_Var.MPObjects[match_Var.index].transform.rotation, team.match_Var.MPObjects[match_Var.index].networkTransform.sendInterval);
 			}

@@ -194,9 +194,9 @@ public class Save_Changes {
 
       // three teams of the higher league come down
       List<Team> sortedTeams = League.sortLeagueByQuality( higherLeague, false );
-      // Picks three of the 20 teams at random from the quality-sorted higher league, so the teams
-      // coming down are not simply the bottom three. The list must hold at least 20 teams.
-      List<int> census = Game_GlobalFunc.PickNumbersFromRange(3, 20, true, 0);
+      // Picks three of its teams at random from the quality-sorted higher league, so the teams
+      // coming down are not simply the bottom three.
+      List<int> census = Game_GlobalFunc.PickNumbersFromRange(3, sortedTeams.Count, true, 0);
       relegHome.Add( sortedTeams[ census[0] ] );
       relegHome.Add( sortedTeams[ census[1] ] );
       relegHome.Add( sortedTeams[ census[2] ] );
@@ -209,7 +209,7 @@ public class Save_Changes {
 
       // three teams of the lower league come up
       List<Team> sortedTeams = League.sortLeagueByQuality( lowerLeague, true );
-      List<int> census = Game_GlobalFunc.PickNumbersFromRange(3, 20, true, 0);
+      List<int> census = Game_GlobalFunc.PickNumbersFromRange(3, sortedTeams.Count, true, 0);
       promotHome.Add( sortedTeams[ census[0] ] );
       promotHome.Add( sortedTeams[ census[1] ] );
       promotHome.Add( sortedTeams[ census[2] ] );

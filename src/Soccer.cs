@@ -699,14 +699,8 @@ public partial class Soccer : MonoBehaviour
                 }
         }
         
-        // Play time adds up in every state. The app-start count increases only on the first frame
-        // after launch.
+        // Play time adds up in every state.
         analytics.timePlayed += Time.deltaTime;
-        if(!justLoaded)
-        {
-            justLoaded = true;
-            analytics.numberAppStarted++;
-        }
 
         if(State == Football.Game_State.MP_JOIN)
         {
@@ -1439,7 +1433,7 @@ public partial class Soccer : MonoBehaviour
         }
         else
         {
-            if(Save_Data.usingBackup == true)
+            if(Save_Data.usingBackup == true && !Game_GlobalVar.compressSaveSingleFile)
             {
                 File.Copy(Save_Data.path_backup, Save_Data.path, true);
             }
@@ -1463,7 +1457,7 @@ public partial class Soccer : MonoBehaviour
         }
         else
         {
-            if(Save_Changes.usingBackup == true)
+            if(Save_Changes.usingBackup == true && !Game_GlobalVar.compressSaveSingleFile)
             {
                 File.Copy(Save_Changes.path_backup, Save_Changes.path, true);
             }
@@ -1500,7 +1494,7 @@ public partial class Soccer : MonoBehaviour
         // Guards both a missing league and an empty team list before anything indexes the teams.
         if(currentLeague != null && currentLeague.teams.Count > 0)
         {
-            if(League.usingBackup == true)
+            if(League.usingBackup == true && !Game_GlobalVar.compressSaveSingleFile)
             {
                 File.Copy(League.path_backup, League.path, true);
             }
@@ -1529,7 +1523,7 @@ public partial class Soccer : MonoBehaviour
         }
         else
         {
-            if(Fixtures.usingBackup == true)
+            if(Fixtures.usingBackup == true && !Game_GlobalVar.compressSaveSingleFile)
             {
                 File.Copy(Fixtures.path_backup, Fixtures.path, true);
             }
@@ -1559,7 +1553,7 @@ public partial class Soccer : MonoBehaviour
         }
         else
         {
-            if(Tactic.usingBackup == true)
+            if(Tactic.usingBackup == true && !Game_GlobalVar.compressSaveSingleFile)
             {
                 File.Copy(Tactic.path_backup, Tactic.path, true);
             }
@@ -1596,7 +1590,7 @@ public partial class Soccer : MonoBehaviour
         }
         else
         {
-            if(Team.usingBackup == true)
+            if(Team.usingBackup == true && !Game_GlobalVar.compressSaveSingleFile)
             {
                 File.Copy(Team.path_backup, Team.path, true);
             }
@@ -1637,7 +1631,7 @@ public partial class Soccer : MonoBehaviour
         }
         else
         {
-            if(Position.usingBackup == true)
+            if(Position.usingBackup == true && !Game_GlobalVar.compressSaveSingleFile)
             {
                 File.Copy(Position.path_backup, Position.path, true);
             }
@@ -1664,7 +1658,7 @@ public partial class Soccer : MonoBehaviour
         }
         else
         {
-            if(Transfers.usingBackup == true)
+            if(Transfers.usingBackup == true && !Game_GlobalVar.compressSaveSingleFile)
             {
                 File.Copy(Transfers.path_backup, Transfers.path, true);
             }
@@ -1686,7 +1680,7 @@ public partial class Soccer : MonoBehaviour
         }
         else
         {
-            if(History.usingBackup == true)
+            if(History.usingBackup == true && !Game_GlobalVar.compressSaveSingleFile)
             {
                 File.Copy(History.path_backup, History.path, true);
                 History.usingBackup = false;
@@ -1700,6 +1694,12 @@ public partial class Soccer : MonoBehaviour
         else
         {
             analytics = Analytics.Load(Analytics.path);
+        }
+        // The app-start count goes up once per launch, after the saved counters are loaded.
+        if(!justLoaded)
+        {
+            justLoaded = true;
+            analytics.numberAppStarted++;
         }
         
         // A loaded game with no play time recorded is treated as lost analytics and saved again as

@@ -2753,13 +2753,13 @@ public class Team
 					{
 						tempMember.ageYears = Game_GlobalFunc.calcAge(tempMember.dob);
 
-						// Retired members are removed and skipped. Others just have their age
-						// refreshed.
+						// Retired members are removed, and the index steps back so the member now in
+						// their place is checked too. Others just have their age refreshed.
 						if(tempMember.ageYears >= tempMember.age_retire)
 						{
 							GUI_Manager.gui_Screen_Match_StartSeason_MessageScrollList.AddString(tempMember.getName() + " " + Strings.getString("S_Transfers_Retire") + " " + tempMember.ageYears);
 							Transfers.playerRemove(tempMember);
-							
+							i--;
 							continue;
 						}
 					}

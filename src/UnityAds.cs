@@ -150,11 +150,9 @@ public class UnityAds : MonoBehaviour
         GUI_Manager.Message_NoClear_Cash_Move.Move(true, 2f, 0.5f);
         GUI_Manager.Message_NoClear_Cash_Move.WaitThenExit(3f);
 
-        // The bonus grows on every finished ad, and the whole running weekly total is then paid
-        // through Cash, not just this ad's amount. For example, two ads of 100 give bonuses of 100
-        // then 200, paying 300 in all.
+        // The weekly ad bonus adds up every finished ad; each ad pays only its own amount.
         Soccer.saveData.weekly_AdBonus += Game_GlobalFunc.Ad_GetCash();
-        Game_GlobalFunc.Cash(Soccer.saveData.weekly_AdBonus, "Ad Revenue");
+        Game_GlobalFunc.Cash(Game_GlobalFunc.Ad_GetCash(), "Ad Revenue");
         Soccer.saveData.ads_video++;
         Soccer.analytics.ads_video_watched++;
         Debug_Log.Out("UnityAds.RewardPlayer: cash = " + Game_GlobalFunc.convertToCurrency(Game_GlobalFunc.Cash_Get(), false) + ", bonus = " + Game_GlobalFunc.convertToCurrency(Soccer.teamPlayer.match_Var.bonus) + ", ad bonus = " + Game_GlobalFunc.convertToCurrency(Soccer.saveData.weekly_AdBonus));

@@ -99,9 +99,8 @@ public class UnityAnalytics : MonoBehaviour
     {
         string playerTeam = Soccer.saveData.playerTeam;
         int league = Soccer.currentLeague.league;
-        int ads_video = Soccer.analytics.ads_video;
-        // ads_video_started reads the same field as ads_video, so the two values always match.
-        int ads_video_started = Soccer.analytics.ads_video;
+        int ads_video = Soccer.saveData.ads_video;
+        int ads_video_started = Soccer.analytics.ads_video_started;
         int ads_video_watched = Soccer.analytics.ads_video_watched;
 
 

@@ -38,7 +38,9 @@ namespace UnityEngine.UI
 	{
 		static Font defaultFont;
 		Font f;
-		public string text { get; set; } = "";
+		string s = "";
+		// As the engine's Text: null is stored as "".
+		public string text { get { return s; } set { s = value ?? ""; } }
 		public Font font
 		{
 			get { if (f == null) { if (defaultFont == null) defaultFont = new Font { name = "Arial" }; f = defaultFont; } return f; }

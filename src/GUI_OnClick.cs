@@ -437,4 +437,11 @@ public class GUI_OnClick : MonoBehaviour
     {
         Game_NotificationsManager.Notifications.PostNotification(Football.Game_State.MP_QUIT);
     }
+
+    // Club names: writes every club's current name to the club-name file, where they can be edited.
+
+    public void OnClick_ExportClubNames()
+    {
+        Save_EditClubName.export_AllClubName();
+    }
 }

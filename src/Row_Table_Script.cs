@@ -55,6 +55,26 @@ public class Row_Table_Script : MonoBehaviour {
         GUI_Manager.gui_Screen_TableRow[rowNumber] = this;
     }
 
+    /// <summary>
+    /// The club-name editor: the name's button opens it with the club's name, and the field's end of
+    /// edit keeps the new name for this row's club (Save_EditClubName) and shows it in the table.
+    /// </summary>
+    public void OnClick_EditClubName()
+    {
+        editClubName.text = column_02.text;
+        editClubName.gameObject.SetActive(true);
+        editClubName_FinishEdit.gameObject.SetActive(true);
+    }
+
+    public void OnEndEdit_ClubName(string nameEdit)
+    {
+        Save_EditClubName.add_EditClubName(GUI_Manager.leagueTable[rowNumber - 1].team, nameEdit);
+        Save_EditClubName.use_EditClubName();
+        editClubName.gameObject.SetActive(false);
+        editClubName_FinishEdit.gameObject.SetActive(false);
+        GUI_Manager.screen_Table();
+    }
+
     // Update is called once per frame
     void Update()
     {

@@ -72,7 +72,10 @@ namespace UnityEngine.UI
 
 	public class ScrollRect : UIBehaviour { }
 
-	public class InputField : Selectable { }
+	public class InputField : Selectable
+	{
+		public string text { get; set; } = "";
+	}
 
 	public class CanvasScaler : UIBehaviour
 	{

@@ -106,7 +106,7 @@ public class JobScreensTests
         string list = HostRun.Run(dataPath, NewCareer + "click GUI_OnClick.OnClick_Transfers\n" + TransfersTutorial +
             "click GUI_OnClick.OnClick_Transfers_Sort 4\nframes 5\nscreen\nquit\n");
         int cashBefore = int.Parse(Values(Entry(dataPath, "SAVE_DATA.xml"), "cash").Single());
-        int squadBefore = Values(Entry(dataPath, "SQUAD.xml"), "ID").Count;
+        int squadBefore = Regex.Matches(Entry(dataPath, "SQUAD.xml"), "<Member>").Count;
 
         List<string> names = Rows(list, "Screen_Transfers", "Text_02");
         List<string> prices = Rows(list, "Screen_Transfers", "Text_05");
@@ -118,7 +118,7 @@ public class JobScreensTests
         string bought = HostRun.Run(dataPath, Load + "click GUI_OnClick.OnClick_Transfers\nframes 5\nclick GUI_OnClick.OnClick_Transfers_Sort 4\nframes 5\n" +
             "click Row_Transfers_Script#" + row + ".OnClick_Button\nframes 5\nclick GUI_OnClick.OnClick_Bar_Player_Transfer\nframes 5\nscreen\nquit\n");
         string saveData = Entry(dataPath, "SAVE_DATA.xml");
-        int squadAfter = Values(Entry(dataPath, "SQUAD.xml"), "ID").Count;
+        int squadAfter = Regex.Matches(Entry(dataPath, "SQUAD.xml"), "<Member>").Count;
         Directory.Delete(dataPath, true);
 
         Assert.Empty(HostRun.Exceptions(list));

@@ -60,19 +60,29 @@ public class JobServicesTests
             Save_EditClubName.add_EditClubName(teamAndName[i], teamAndName[i + 1]);
     }
 
-    // Job 12: a club name edited and saved to Keep/SAVE_EDIT_CLUBNAME.xml shows on the next start.
+    // Job 12: a club's name edited on the table screen shows there at once and again after the next
+    // start; the export writes every club's name to the club-name file.
     [Fact]
     public void EditedClubNameShowsOnNextStart()
     {
         string dataPath = HostRun.NewDataPath();
-        EditClubName(Keep(dataPath, Save_EditClubName.saveFile), "ENG5_23", "Zedport Rovers");
-        string output = HostRun.Run(dataPath, ChooseLeague);
+        string table = "click GUI_OnClick.OnClick_Table\nframes 5\n";
+        string first = HostRun.Run(dataPath, NewCareer + table + "screen\nclick Row_Table_Script#2.OnClick_EditClubName\n"
+            + "click Row_Table_Script#2.OnEndEdit_ClubName Zedport\nframes 5\nscreen\n");
+        string next = HostRun.Run(dataPath, "frames 200\n" + table + "screen\nclick GUI_OnClick.OnClick_ExportClubNames\n");
+        string exported = File.ReadAllText(Keep(dataPath, Save_EditClubName.saveFile));
         Directory.Delete(dataPath, true);
 
-        Assert.Empty(HostRun.Exceptions(output));
-        List<string> screen = HostRun.Screen(output);
-        Assert.Contains(screen, l => l.StartsWith("Placeholders/Screen_ChooseTeam_Team/") && l.EndsWith(": Zedport Rovers"));
-        Assert.DoesNotContain(screen, l => l.EndsWith(": Ashbridge Villa"));
+        Assert.Empty(HostRun.Exceptions(first + next));
+        // The table is the 24 clubs of the league: after the edit one of them has the new name.
+        List<string> Names(string run) => HostRun.Screen(run).Where(l => l.StartsWith("Placeholders/Screen_Table/Row_") && l.Contains("/Text_02: "))
+            .Select(l => l.Substring(l.IndexOf(": ") + 2)).ToList();
+        List<string> before = Names(first).Take(24).ToList(), after = Names(first).Skip(24).ToList();
+        Assert.Single(before.Except(after));
+        Assert.Equal(new[] { "Zedport" }, after.Except(before));
+        Assert.Equal(after.OrderBy(n => n), Names(next).OrderBy(n => n));
+        Assert.Contains("<nameEdit>Zedport</nameEdit>", exported);
+        Assert.Contains("<team>ENG1_01</team>", exported);
     }
 
     // Job 12 rules: a second edit of the same club replaces the first (one entry, the last name), and

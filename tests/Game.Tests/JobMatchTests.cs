@@ -1,0 +1,107 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Xunit;
+
+// Practice before a match and the match itself, played through the host as a player does: a new
+// career (England, tier 5, first club), practice drills chosen with the practice buttons, the
+// match started with Play Match, taps and swipes on the pitch.
+public class JobMatchTests
+{
+    const string NewCareer = "frames 200\nclick GUI_OnClick.OnClick_ChooseCountry 1\nframes 5\nclick GUI_OnClick.OnClick_ChooseLeague 5\nframes 5\n" +
+        "click GUI_OnClick.OnClick_ChooseTeam 1\nframes 60\n";
+
+    // Football.Match_Type values of the practice type buttons.
+    const int PracticeUnopposed = 5, PracticePenalties = 7;
+
+    static string Practice(int type) =>
+        $"click GUI_OnClick.OnClick_Practice_Choose\nclick GUI_OnClick.OnClick_PracticeType {type}\nclick GUI_OnClick.OnClick_Apply_Practice\nframes 30\n";
+
+    // Up the screen is up the pitch, where the penalty drill's taker faces the goal.
+    const string ShootAtGoal = "swipe 540 700 560 1500 0.2\nframes 20\n";
+
+    static string S(string key) => File.ReadLines(Path.Combine(Scene.DataDir, "strings.txt")).First(l => l.StartsWith(key + "\t")).Split('\t')[1];
+
+    static string Run(string commands)
+    {
+        string dataPath = HostRun.NewDataPath();
+        string output = HostRun.Run(dataPath, NewCareer + commands + "quit\n");
+        Directory.Delete(dataPath, true);
+        return output;
+    }
+
+    // The screen lines of each "mark" block (the host answers the unknown command "mark" with a line of its own).
+    static List<string>[] Blocks(string output) =>
+        output.Split("? unknown command: mark").Skip(1).Select(HostRun.Screen).ToArray();
+
+    // The exceptions logged, but for the stand-in's tutorial hands: their images and marker are inspector values
+    // of the unwritten scene, so a hint paused when a practice drill restarts throws in Tutorial_Hand_Script.Update.
+    static List<string> Exceptions(string output) =>
+        output.Split("\n").Zip(output.Split("\n").Skip(1)).Where(p => p.First.Contains("Exception:") && !p.Second.Contains("at Tutorial_Hand_Script.Update()")).Select(p => p.First).ToList();
+
+    static string MatchMessage(List<string> screen) =>
+        screen.Where(l => l.StartsWith("Placeholders/Message_Match_Text: ")).Select(l => l.Substring(l.IndexOf(": ") + 2)).Single();
+
+    // Practice: a practice type chosen with the practice buttons starts its drill (the Practice message), and
+    // Play Match ends practice: the match kicks off between the fixture's clubs.
+    [Fact]
+    public void PracticeThenPlayMatchKicksOff()
+    {
+        string output = Run(Practice(PracticeUnopposed) + "mark\nscreen\n" +
+            "click GUI_OnClick.OnClick_Match\nframes 10\nclick GUI_OnClick.OnClick_PlayMatch\nframes 10\nmark\nscreen\n");
+        var screens = Blocks(output);
+
+        Assert.Empty(Exceptions(output));
+        Assert.Equal(new[] { S("S_Practice"), S("S_KickOff") }, screens.Select(MatchMessage));
+        Assert.Contains("Placeholders/Time_played_text: 0", screens[1]);
+        bool PracticeSide(List<string> screen) => screen.Any(l => l.StartsWith("Placeholders/Score_Team") && l.EndsWith("_text: " + S("S_Practice")));
+        Assert.True(PracticeSide(screens[0]));
+        Assert.False(PracticeSide(screens[1]));
+    }
+
+    // The match at its shortest length (the match length slider at the top of its 0-10 range: 90 minutes in
+    // 3 minutes of play) runs from kick-off through half time to full time. The player takes the restarts
+    // that wait for him (his keeper's goal kicks) with a swipe now and then.
+    [Fact]
+    public void MatchReachesFullTime()
+    {
+        var commands = new StringBuilder("click GUI_OnClick.OnClick_Match\nframes 10\nclick GUI_OnClick.OnClick_PlayMatch\n" +
+            "click GUI_OnSlider.OnSlider_Setting_MatchLength 10\n");
+        for (int i = 0; i < 50; i++) commands.Append("frames 150\nswipe 540 500 560 1300 0.2\nclick GUI_OnClick.OnClick_Continue_Tutorial\n");
+        string output = Run(commands + "mark\nscreen\n");
+        var screen = Blocks(output)[0];
+
+        Assert.Empty(Exceptions(output));
+        Assert.Contains("Placeholders/Time_played_text: 90", screen);
+        Assert.Contains("Placeholders/Message_Match_Text: " + S("S_FullTime"), screen);
+    }
+
+    // A swipe kicks the ball along the swipe. From the penalty spot, a swipe down the screen (away from the goal)
+    // sends the ball out of the box and the drill puts it back on the spot, no goal; a swipe up the screen scores
+    // (the GOAL! message and the Goal rating pop-up).
+    [Fact]
+    public void SwipeKicksTheBallInItsDirection()
+    {
+        string output = Run(Practice(PracticePenalties) + "swipe 540 1500 560 700 0.2\nframes 60\nmark\nscreen\n" + ShootAtGoal + "mark\nscreen\n");
+        var screens = Blocks(output);
+
+        Assert.Empty(Exceptions(output));
+        Assert.Equal(new[] { S("S_Practice"), S("S_Goal") }, screens.Select(MatchMessage));
+        Assert.Contains(screens[1], l => l.EndsWith("Message_Score(Clone)/Text: " + S("S_Message_Goal")));
+    }
+
+    // A tap makes the ball holder sprint: in the unopposed drill no one sprints until the tap, which rolls the
+    // holder's speed (a Speed or Lazy rating pop-up).
+    [Fact]
+    public void TapMakesTheBallHolderSprint()
+    {
+        string output = Run(Practice(PracticeUnopposed) + "frames 30\nmark\nscreen\ntap 540 960\nframes 3\nmark\nscreen\n");
+        var screens = Blocks(output);
+        bool Sprint(List<string> screen) => screen.Any(l => l.EndsWith("Message_Score(Clone)/Text: " + S("S_Message_Speed")) || l.EndsWith("Message_Score(Clone)/Text: " + S("S_Message_Lazy")));
+
+        Assert.Empty(Exceptions(output));
+        Assert.False(Sprint(screens[0]));
+        Assert.True(Sprint(screens[1]));
+    }
+}

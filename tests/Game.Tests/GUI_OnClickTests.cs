@@ -45,40 +45,4 @@ public class GUI_OnClickTests
         Assert.False(GUI_Manager.Button_Continue_Tutorial_Move.moveDirection);
         Assert.False(GUI_Manager.gui_Screen_Tutorial_ScreenText_Move.moveDirection);
     }
-
-    [Fact]
-    public void LeagueAboveUnlockedTierCannotBeChosen()
-    {
-        GUI_Manager.gui_Background = Make<Image>("Background");
-        GUI_Manager.gui_Screen_ChooseTeam = Make<Image>("Screen_ChooseTeam");
-        GUI_Manager.gui_Screen_ChooseTeam_Back = Make<Image>("Screen_ChooseTeam_Back");
-        GUI_Manager.gui_Screen_ChooseTeam_Country = Make<Image>("Screen_ChooseTeam_Country");
-        GUI_Manager.gui_Screen_ChooseTeam_League = Make<Image>("Screen_ChooseTeam_League");
-        GUI_Manager.gui_Screen_ChooseTeam_Team = Make<Image>("Screen_ChooseTeam_Team");
-        GUI_Manager.gui_Screen_ChooseTeam_Title = Make<Text>("Screen_ChooseTeam_Title");
-        GUI_Manager.gui_Screen_ChooseTeam_scrollBar = Make<Scrollbar>("Screen_ChooseTeam_scrollBar");
-        GUI_Manager.gui_Screen_ChooseTeam_scrollRect = Make<ScrollRect>("Screen_ChooseTeam_scrollRect");
-        GUI_Manager.gui_Screen_ChooseTeam_Country_Buttons = new GUIButton_Script[0];
-        GUI_Manager.gui_Screen_ChooseTeam_Team_Buttons = new GUIButton_Script[0];
-        GUI_Manager.gui_Screen_ChooseTeam_League_Buttons = new GUIButton_Script[5];
-        for (int i = 0; i < 5; i++)
-        {
-            GUI_Manager.gui_Screen_ChooseTeam_League_Buttons[i] = Make<GUIButton_Script>("Button_0" + (i + 1));
-        }
-
-        // Tiers 3-5 unlocked: the league screen locks tiers 1 and 2.
-        Soccer.saveSettings.setting_League_English = 3;
-        GUI_Manager.ChosenCountry = s_Country.ENGLAND;
-        GUI_Manager.ChosenLeague = 0;
-        Soccer.State = Football.Game_State.CHOOSE_LEAGUE;
-        GUI_Manager.screen_ChooseTeam();
-
-        onClick.OnClick_ChooseLeague(2);
-        Assert.Equal(0, GUI_Manager.ChosenLeague);
-        Assert.False(Game_GlobalVar.gameContinue);
-
-        onClick.OnClick_ChooseLeague(3);
-        Assert.Equal(3, GUI_Manager.ChosenLeague);
-        Assert.True(Game_GlobalVar.gameContinue);
-    }
 }

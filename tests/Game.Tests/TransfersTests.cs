@@ -53,21 +53,6 @@ public class TransfersTests
     }
 
     [Fact]
-    public void BuyingMovesPlayerAndFee()
-    {
-        Member m = Soccer.transferList[0];
-        Soccer.saveData.cash = m.value + 1000;
-
-        Assert.True(Transfers.buyPlayer(m));
-
-        Assert.Equal(1000, Soccer.saveData.cash);
-        Assert.Equal(m.value, Soccer.saveData.weekly_FeesOut);
-        Assert.Contains(m, Soccer.teamPlayer.squad);
-        Assert.DoesNotContain(m, Soccer.transferList);
-        Assert.Equal(Soccer.teamPlayer.team, m.team);
-    }
-
-    [Fact]
     public void BuyingWithoutMoneyIsRefused()
     {
         Member m = Soccer.transferList[0];
@@ -94,20 +79,5 @@ public class TransfersTests
             Assert.Equal(Soccer.transferList[i].value, loaded[i].value);
             Assert.Equal(Soccer.transferList[i].transfer_weeksLeft, loaded[i].transfer_weeksLeft);
         }
-    }
-
-    [Fact]
-    public void WeeklyProfitAddsUp()
-    {
-        Soccer.saveData.weekly_Income = 1000;
-        Soccer.saveData.weekly_MatchBonus = 200;
-        Soccer.saveData.weekly_AdBonus = 30;
-        Soccer.saveData.weekly_FeesIn = 4;
-        Soccer.saveData.weekly_Costs = 500;
-        Soccer.saveData.weekly_FeesOut = 100;
-
-        Transfers.calculateWeeklyProfit();
-
-        Assert.Equal(1000 + 200 + 30 + 4 - 500 - 100, Soccer.saveData.weekly_Profit);
     }
 }

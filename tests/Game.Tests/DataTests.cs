@@ -11,17 +11,7 @@ using Xunit;
 [Collection("Game statics")]
 public class DataTests
 {
-    static readonly string root = FindRoot();
-
-    static string FindRoot()
-    {
-        string dir = AppContext.BaseDirectory;
-        while (!File.Exists(Path.Combine(dir, "data", "strings.txt")))
-        {
-            dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
-        }
-        return dir;
-    }
+    static readonly string root = Path.GetDirectoryName(Scene.DataDir);
 
     static TextAsset Asset(string name)
     {

@@ -9,6 +9,14 @@ using System.Linq;
 /// </summary>
 public static class HostRun
 {
+    /// <summary>A new career: the loading screen, then England, its fifth tier, the first club.</summary>
+    public const string NewCareer = "frames 200\nclick GUI_OnClick.OnClick_ChooseCountry 1\nframes 5\n"
+        + "click GUI_OnClick.OnClick_ChooseLeague 5\nframes 5\nclick GUI_OnClick.OnClick_ChooseTeam 1\nframes 60\n";
+
+    /// <summary>The English text of a strings key, as data/strings.txt holds it.</summary>
+    public static string English(string key) =>
+        File.ReadLines(Path.Combine(Scene.DataDir, "strings.txt")).First(l => l.StartsWith(key + "\t")).Split('\t')[1];
+
     public static string NewDataPath() => Path.Combine(Path.GetTempPath(), "football-test-" + Path.GetRandomFileName());
 
     public static string Run(string dataPath, string commands)

@@ -9,8 +9,7 @@ using Xunit;
 // match started with Play Match, taps and swipes on the pitch.
 public class JobMatchTests
 {
-    const string NewCareer = "frames 200\nclick GUI_OnClick.OnClick_ChooseCountry 1\nframes 5\nclick GUI_OnClick.OnClick_ChooseLeague 5\nframes 5\n" +
-        "click GUI_OnClick.OnClick_ChooseTeam 1\nframes 60\n";
+    const string NewCareer = HostRun.NewCareer;
 
     // Football.Match_Type values of the practice type buttons.
     const int PracticeUnopposed = 5, PracticePenalties = 7;
@@ -21,7 +20,7 @@ public class JobMatchTests
     // Up the screen is up the pitch, where the penalty drill's taker faces the goal.
     const string ShootAtGoal = "swipe 540 700 560 1500 0.2\nframes 20\n";
 
-    static string S(string key) => File.ReadLines(Path.Combine(Scene.DataDir, "strings.txt")).First(l => l.StartsWith(key + "\t")).Split('\t')[1];
+    static string S(string key) => HostRun.English(key);
 
     static string Run(string commands)
     {

@@ -15,7 +15,7 @@ using Xunit;
 [Collection("Game statics")]
 public class JobMultiplayerTests
 {
-    const string Career = "frames 200\nclick GUI_OnClick.OnClick_ChooseCountry 1\nframes 5\nclick GUI_OnClick.OnClick_ChooseLeague 5\nframes 5\nclick GUI_OnClick.OnClick_ChooseTeam 1\nframes 60\n";
+    const string Career = HostRun.NewCareer;
 
     class FreshContext : AssemblyLoadContext
     {

@@ -13,13 +13,12 @@ using Xunit;
 /// </summary>
 public class JobScreensTests
 {
-    const string NewCareer = "frames 200\nclick GUI_OnClick.OnClick_ChooseCountry 1\nframes 5\nclick GUI_OnClick.OnClick_ChooseLeague 5\nframes 5\nclick GUI_OnClick.OnClick_ChooseTeam 1\nframes 60\n";
+    const string NewCareer = HostRun.NewCareer;
     const string Load = "frames 200\n";
     // The three pages of the transfer screen's first-visit tutorial.
     const string TransfersTutorial = "frames 20\nclick GUI_OnClick.OnClick_Continue_Tutorial\nframes 20\nclick GUI_OnClick.OnClick_Continue_Tutorial\nframes 20\nclick GUI_OnClick.OnClick_Continue_Tutorial\nframes 20\n";
 
-    static string Str(string key) =>
-        File.ReadLines(Path.Combine(Scene.DataDir, "strings.txt")).First(l => l.StartsWith(key + "\t")).Split('\t')[1];
+    static string Str(string key) => HostRun.English(key);
 
     // The text of the placeholder at path (under the root "Placeholders") on the screens printed, the last one printed.
     static string At(string output, string path) =>

@@ -41,8 +41,7 @@ public class JobSeasonTests : IClassFixture<JobSeasonTests.FirstMatchPlayed>
     static readonly string[] SeasonSteps = { "MatchOver", "ShowRatings", "ShowResults", "ShowAds", "EndSeasonInit", "EndSeason", "StartSeasonInit",
         "StartSeason", "screen_Results", "screen_Squad_Ratings", "screen_Table", "screen_Match_EndSeason", "screen_Match_StartSeason", "UnlocksCheck", "PromotionRelegation" };
 
-    static string Text(string key) =>
-        File.ReadLines(Path.Combine(Scene.DataDir, "strings.txt")).First(l => l.StartsWith(key + "\t")).Split('\t')[1];
+    static string Text(string key) => HostRun.English(key);
 
     // The exceptions whose stack passes through one of this area's steps (the match itself is another's).
     static List<string> SeasonExceptions(string output)

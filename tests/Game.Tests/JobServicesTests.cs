@@ -12,8 +12,7 @@ using Xunit;
 public class JobServicesTests
 {
     // A new career with the first club of the English fifth tier (ENG5_23, cash 28,000).
-    const string NewCareer = "frames 200\nclick GUI_OnClick.OnClick_ChooseCountry 1\nframes 5\n"
-        + "click GUI_OnClick.OnClick_ChooseLeague 5\nframes 5\nclick GUI_OnClick.OnClick_ChooseTeam 1\nframes 60\n";
+    const string NewCareer = HostRun.NewCareer;
 
     const string ChooseLeague = "frames 200\nclick GUI_OnClick.OnClick_ChooseCountry 1\nframes 5\n"
         + "click GUI_OnClick.OnClick_ChooseLeague 5\nframes 5\nscreen\n";

@@ -11,7 +11,7 @@ using Xunit;
 /// </summary>
 public class JobSettingsTests
 {
-    const string NewCareer = "frames 200\nclick GUI_OnClick.OnClick_ChooseCountry 1\nframes 5\nclick GUI_OnClick.OnClick_ChooseLeague 5\nframes 5\nclick GUI_OnClick.OnClick_ChooseTeam 1\nframes 60\n";
+    const string NewCareer = HostRun.NewCareer;
 
     static string Archive(string dataPath, string name = "SAVE_SETTINGS.sav") => Path.Combine(dataPath, "Keep", name);
 
@@ -94,7 +94,7 @@ public class JobSettingsTests
         XElement saved = Settings(Archive(dataPath));
         Directory.Delete(dataPath, true);
 
-        string tactics = File.ReadLines(Path.Combine(Scene.DataDir, "strings.txt")).First(l => l.StartsWith("S_Tutorial_Tactics_Tactics\t")).Split('\t')[1].Replace("<#NEWLINE>", "\\n");
+        string tactics = HostRun.English("S_Tutorial_Tactics_Tactics").Replace("<#NEWLINE>", "\\n");
         Assert.Empty(HostRun.Exceptions(output));
         Assert.Contains(HostRun.Screen(output), l => l.EndsWith("Screen_Tutorial_Text: " + tactics));
         foreach (string done in new[] { "tutorial_start", "tutorial_tactics", "tutorial_squad", "tutorial_transfers" })

@@ -15,8 +15,7 @@ public class JobStartSaveTests
     const string NewCareer = Loading + "screen\nclick GUI_OnClick.OnClick_ChooseCountry 1\nframes 5\nclick GUI_OnClick.OnClick_ChooseLeague 5\nframes 5\nscreen\nclick GUI_OnClick.OnClick_ChooseTeam 1\nframes 60\n";
     const string Start = Loading + "screen\nquit\n";
 
-    static string Text(string key) =>
-        File.ReadLines(Path.Combine(Scene.DataDir, "strings.txt")).First(l => l.StartsWith(key + "\t")).Split('\t')[1];
+    static string Text(string key) => HostRun.English(key);
 
     static List<string> Titles(string output) =>
         HostRun.Screen(output).Where(l => l.Contains("Screen_ChooseTeam_Title: ")).Select(l => l.Substring(l.IndexOf(": ") + 2)).ToList();

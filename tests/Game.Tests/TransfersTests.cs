@@ -15,7 +15,7 @@ public class TransfersTests
         Game.game = go.AddComponent<Game>();
         Game.game.gameSettings = go.AddComponent<Game_Settings>();
         Soccer.soccer = go.AddComponent<Soccer>();
-        Soccer.soccer.clubData_2017 = new TextAsset(File.ReadAllText(FindData("clubData_2017.csv")));
+        Soccer.soccer.clubData_2017 = new TextAsset(File.ReadAllText(Path.Combine(Scene.DataDir, "clubData_2017.csv")));
 
         Soccer.saveData = new Save_Data();
         Soccer.saveData.gameDate = new DateTime(2017, 8, 8);
@@ -33,16 +33,6 @@ public class TransfersTests
         Transfers.path_backup = Path.Combine(dir, Transfers.saveFile_backup);
 
         Transfers.CreateTransferList();
-    }
-
-    static string FindData(string name)
-    {
-        for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
-        {
-            string file = Path.Combine(d.FullName, "data", name);
-            if (File.Exists(file)) return file;
-        }
-        throw new FileNotFoundException(name);
     }
 
     [Fact]

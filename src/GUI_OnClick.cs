@@ -121,25 +121,24 @@ public class GUI_OnClick : MonoBehaviour
 
     public void OnClick_SettingsMenu(bool open)
     {
-        if (open && GUI_Manager.guiBarSettings_Move.currentSide != g_ScreenSide.CENTER)
-        {
-            GUI_Manager.guiBarSettings_Move.Move(true, 0f, 0.5f);
-        }
-        else if (GUI_Manager.guiBarSettings_Move.currentSide == g_ScreenSide.CENTER)
-        {
-            GUI_Manager.guiBarSettings_Move.Move(false, 0f, 0.5f);
-        }
+        slideBar(GUI_Manager.guiBarSettings_Move, open);
     }
 
     public void OnClick_SideMenu(bool open)
     {
-        if (open && GUI_Manager.guiBarSide_Move.currentSide != g_ScreenSide.CENTER)
+        slideBar(GUI_Manager.guiBarSide_Move, open);
+    }
+
+    // open slides a bar that is off screen in; a bar on screen slides out.
+    static void slideBar(GUIMove_Script bar, bool open)
+    {
+        if (open && bar.currentSide != g_ScreenSide.CENTER)
         {
-            GUI_Manager.guiBarSide_Move.Move(true, 0f, 0.5f);
+            bar.Move(true, 0f, 0.5f);
         }
-        else if (GUI_Manager.guiBarSide_Move.currentSide == g_ScreenSide.CENTER)
+        else if (bar.currentSide == g_ScreenSide.CENTER)
         {
-            GUI_Manager.guiBarSide_Move.Move(false, 0f, 0.5f);
+            bar.Move(false, 0f, 0.5f);
         }
     }
 

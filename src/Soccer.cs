@@ -1728,7 +1728,7 @@ public partial class Soccer : MonoBehaviour
         else
         {
             achievements = Achievement_Manager.Load(Achievement_Manager.path);
-            Achievement_Manager.InitAchievementList();
+            Achievement_Manager.InitAchievementList(achievements.achievementList == null);
         }
 
         if(achievements.achievementList == null)

@@ -191,6 +191,24 @@ public class JobStartSaveTests
         Assert.Equal(new[] { Text("S_ChooseCountry") }, Titles(output));
     }
 
+    // Job 11: a completed achievement is kept: the next start loads Keep/ACHIEVEMENTS.xml, the achievements screen
+    // counts it, and the quit save writes it back.
+    [Fact]
+    public void Achievements_CompletionSurvivesTheNextStart()
+    {
+        string dataPath = HostRun.NewDataPath();
+        string file = Path.Combine(dataPath, "Keep", "ACHIEVEMENTS.xml");
+        HostRun.Run(dataPath, NewCareer + "quit\n");
+        File.WriteAllText(file, File.ReadAllText(file).Replace("<ID>HATTRICK</ID>\n      <times_completed>0<", "<ID>HATTRICK</ID>\n      <times_completed>1<"));
+        string output = HostRun.Run(dataPath, Loading + "click GUI_OnClick.OnClick_Achievements\nframes 5\nscreen\nquit\n");
+        string saved = File.ReadAllText(file);
+        Directory.Delete(dataPath, true);
+
+        Assert.Empty(HostRun.Exceptions(output));
+        Assert.EndsWith(" 1 / 31", HostRun.Screen(output).Last(l => l.Contains("Screen_Achievement_Text_Completed: ")));
+        Assert.Contains("<ID>HATTRICK</ID>\n      <times_completed>1<", saved.Replace("\r", ""));
+    }
+
     // Job 11: the restart dialog's yes deletes the career and goes back to choose a country; Keep/ stays.
     [Fact]
     public void Restart_ClearsTheCareerAndKeepsSettings()

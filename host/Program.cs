@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Networking;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
@@ -18,6 +19,8 @@ public static class Program
 		string dataPath = "save", file = null;
 		for (int i = 0; i < args.Length; i++)
 			if (args[i] == "--data-path") dataPath = args[++i];
+			else if (args[i] == "--port") Scene.Port = int.Parse(args[++i]);
+			else if (args[i] == "--broadcast-port") Scene.BroadcastPort = int.Parse(args[++i]);
 			else file = args[i];
 		Scene.Start(dataPath);
 		using (TextReader input = file == null ? Console.In : new StreamReader(file))
@@ -35,6 +38,8 @@ public static class Scene
 		: File.Exists(Path.Combine(dir, "data", "strings.txt")) ? Path.Combine(dir, "data") : FindData(Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar)));
 
 	static Text lineTemplate;
+	/// <summary>The multiplayer game's port and the port its discovery broadcasts to (the network manager's and discovery's inspector values).</summary>
+	public static int Port = 7777, BroadcastPort = 47777;
 
 	/// <summary>A fresh engine saving to dataPath, with scene 0; LoadingScreen loads scene 1.</summary>
 	public static void Start(string dataPath)
@@ -85,11 +90,11 @@ public static class Scene
 		soccer.Prefab_Player_Text = Asset<Player_Text_Script>(Inactive("Prefab_Player_Text", typeof(Player_Text_Script)));
 		soccer.Prefab_Shape = Asset<Shape_Script>(Inactive("Prefab_Shape", typeof(Shape_Script)));
 		soccer.Prefab_ShapeDashed = Asset<ShapeDashed_Script>(Inactive("Prefab_ShapeDashed", typeof(ShapeDashed_Script)));
-		soccer.Prefab_Ball = Asset<Ball>(Inactive("Prefab_Ball", typeof(Ball), typeof(Rigidbody), typeof(SphereCollider)));
+		soccer.Prefab_Ball = Asset<Ball>(Inactive("Prefab_Ball", typeof(Ball), typeof(Rigidbody), typeof(SphereCollider), typeof(NetworkIdentity), typeof(NetworkTransform)));
 		// Ball.Update's roll-out loop (src/Ball.cs:149) ends only with drag > 0; the value is that comment's example.
 		soccer.Prefab_Ball.GetComponent<Rigidbody>().drag = 2f;
-		soccer.Prefab_Match_MP = Asset<MP_Match>(Inactive("Prefab_Match_MP", typeof(MP_Match)));
-		soccer.Prefab_Object_MP = Asset<MP_Object>(Inactive("Prefab_Object_MP", typeof(MP_Object)));
+		soccer.Prefab_Match_MP = Asset<MP_Match>(Inactive("Prefab_Match_MP", typeof(MP_Match), typeof(NetworkIdentity)));
+		soccer.Prefab_Object_MP = Asset<MP_Object>(Inactive("Prefab_Object_MP", typeof(MP_Object), typeof(NetworkIdentity), typeof(NetworkTransform)));
 		Blank(soccer);
 
 		Root("Game_Controls", typeof(Game_Controls));
@@ -104,6 +109,11 @@ public static class Scene
 		Root("DayNightCycle", typeof(DayNightCycle));
 		MP_Manager mp = Root("MP_Manager", typeof(MP_Manager), typeof(MP_NetworkManager), typeof(MP_NetworkDiscovery), typeof(MP_NetworkManagerHUD)).GetComponent<MP_Manager>();
 		mp.discovery = mp.GetComponent<MP_NetworkDiscovery>();
+		mp.discovery.broadcastPort = BroadcastPort;
+		MP_NetworkManager manager = mp.GetComponent<MP_NetworkManager>();
+		manager.networkPort = Port;
+		manager.playerPrefab = Asset<MP_Player>(Inactive("Prefab_Player_MP", typeof(MP_Player), typeof(NetworkIdentity))).gameObject;
+		manager.spawnPrefabs.AddRange(new[] { soccer.Prefab_Match_MP.gameObject, soccer.Prefab_Object_MP.gameObject, soccer.Prefab_Ball.gameObject });
 		Root("UNITY", typeof(UnityAds), typeof(UnityAnalytics), typeof(UnityIAP), typeof(Rate_App), typeof(Social_Manager));
 		Root("Main Camera", typeof(Camera)).tag = "MainCamera";
 		// The goal nets: Ball scores when the ball is inside a net's collider bounds, so they stand where

@@ -19,7 +19,7 @@ public static class HostRun
 
     public static string NewDataPath() => Path.Combine(Path.GetTempPath(), "football-test-" + Path.GetRandomFileName());
 
-    public static string Run(string dataPath, string commands)
+    static Process Start(string dataPath, string[] args)
     {
         var start = new ProcessStartInfo("dotnet")
         {
@@ -31,7 +31,13 @@ public static class HostRun
         start.ArgumentList.Add(typeof(Scene).Assembly.Location);
         start.ArgumentList.Add("--data-path");
         start.ArgumentList.Add(dataPath);
-        using (Process p = Process.Start(start))
+        foreach (string a in args) start.ArgumentList.Add(a);
+        return Process.Start(start);
+    }
+
+    public static string Run(string dataPath, string commands)
+    {
+        using (Process p = Start(dataPath, new string[0]))
         {
             var error = p.StandardError.ReadToEndAsync();
             p.StandardInput.Write(commands);
@@ -39,6 +45,33 @@ public static class HostRun
             string output = p.StandardOutput.ReadToEnd();
             p.WaitForExit();
             return output + error.Result;
+        }
+    }
+
+    /// <summary>A host program that runs commands as they are given, so that a test can move two programs along in turn.</summary>
+    public sealed class Live : System.IDisposable
+    {
+        readonly Process p;
+
+        public Live(string dataPath, params string[] args) { p = Start(dataPath, args); }
+
+        /// <summary>Runs the commands and returns what they printed (the host echoes an unknown command once those before it have run).</summary>
+        public string Do(string commands)
+        {
+            p.StandardInput.Write(commands + "\nsync-point\n");
+            p.StandardInput.Flush();
+            var output = new System.Text.StringBuilder();
+            string line;
+            while ((line = p.StandardOutput.ReadLine()) != null && !line.Contains("sync-point")) output.AppendLine(line);
+            return output.ToString();
+        }
+
+        public void Dispose()
+        {
+            p.StandardInput.Close();
+            p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            p.Dispose();
         }
     }
 

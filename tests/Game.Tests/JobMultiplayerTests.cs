@@ -1,17 +1,19 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Runtime.Loader;
 using UnityEngine.Networking;
 using Xunit;
 
-// Multiplayer on host/'s scene, in this process: the host button starts the server, the second
-// player's connection comes from the stand-in's test hook, and the client's messages go out through
-// the game's own senders on the local client to the handlers the host registered. The game keeps its
-// state in statics, so each session runs in a load context of its own (its own copy of the game, the
-// stand-in and the host), which starts as fresh as HostRun's own process.
+// Multiplayer on host/'s scene: the two-player test hosts in this process and has a host/ program join over loopback; the
+// other tests connect a client of their own and send the client's messages through the game's own senders. The game keeps
+// its state in statics, so each session runs in a load context of its own (its own copy of the game, the stand-in and the
+// host), which starts as fresh as HostRun's own process.
 [Collection("Game statics")]
 public class JobMultiplayerTests
 {
@@ -49,8 +51,19 @@ public class JobMultiplayerTests
 
     static void NewCareer(string dataPath)
     {
+        Scene.Port = FreePort();
+        Scene.BroadcastPort = FreePort();
         Scene.Start(dataPath);
         Run(Career);
+    }
+
+    static int FreePort()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
     }
 
     // The career hosts a game, a second player connects, and the client's team arrives: the host
@@ -59,7 +72,8 @@ public class JobMultiplayerTests
     {
         Run("click GUI_OnClick.OnClick_MP_Host\nframes 2\n");
         Assert.Equal(Football.Game_State.MP_HOST, Soccer.State);
-        NetworkServer.TestAddConnection();
+        MP_Manager.manager.client = new NetworkClient();
+        MP_Manager.manager.client.Connect("localhost", Scene.Port);
         Run("frames 3\n");
         Assert.Equal(Football.Game_State.MP_MATCH_SPAWN, Soccer.State);
         MP_Manager.MP_ClientTeamData_Send("Client Town", 7, Soccer.saveData.formation, clientTactic ?? Soccer.tactics[Soccer.saveData.formation]);
@@ -72,54 +86,70 @@ public class JobMultiplayerTests
         if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
     }
 
-    // Host: the client's team, members, an ability and ready reach the host's handlers and the match
-    // starts; quit returns to practice against the practice team, not the client's; join starts a
-    // client that waits for a host; quit again.
+    // Two players: this process hosts, a host/ program of its own joins. The joiner hears the host's broadcast and
+    // connects; its club, members and ready reach the host, which shows the club and kicks off; the joiner's swipe kicks
+    // the host's ball; the host's clock and score reach the joiner's scoreboard; MP Quit takes each side back to practice.
     [Fact]
-    public void HostReceivesClientTeamMembersAndReady_QuitAndJoin() => Fresh(nameof(HostSession));
+    public void HostAndJoin_PlayAFriendlyBetweenTwoPrograms() => Fresh(nameof(FriendlySession));
 
-    static void HostSession()
+    static void FriendlySession()
     {
-        string dataPath = HostRun.NewDataPath();
+        string dataPath = HostRun.NewDataPath(), clientPath = HostRun.NewDataPath();
         try
         {
             string output = Capture(() =>
             {
                 NewCareer(dataPath);
-                HostWithClientTeam();
-                for (int i = 0; i < 11; i++)
+                using (var client = new HostRun.Live(clientPath, "--port", Scene.Port.ToString(), "--broadcast-port", Scene.BroadcastPort.ToString()))
                 {
-                    MP_Manager.MP_ClientMemberData_Send(i, 20 + i, 30, 30, 30, 30, 30, 30, 30, 50f);
+                    string said = "";
+                    string Client(string commands) { string printed = client.Do(commands); said += printed; return printed; }
+                    Client(Career.Replace("ChooseTeam 1", "ChooseTeam 2") + "click GUI_OnClick.OnClick_MP_Join\nframes 5");
+                    Run("click GUI_OnClick.OnClick_MP_Host\nframes 40\n");
+                    Assert.Equal(Football.Game_State.MP_HOST, Soccer.State);
+                    Client("frames 5");
+                    for (int i = 0; i < 6; i++)
+                    {
+                        Run("frames 10\n");
+                        Client("frames 10");
+                    }
+                    Assert.True(Soccer.match_MP.IsReady_Server && Soccer.match_MP.IsReady_Client);
+                    Assert.Equal(Football.Match_Type.FRIENDLY, Soccer.matchCurrent.type);
+                    Assert.Equal(11, Soccer.teamOpponent.squad.Count);
+
+                    // The first match's tutorial pages, then the host kicks off and plays on until the joiner's side has the ball.
+                    Run("click GUI_OnSlider.OnSlider_Setting_MatchLength 10\n" + string.Concat(Enumerable.Repeat("frames 30\nclick GUI_OnClick.OnClick_Continue_Tutorial\n", 4)) +
+                        "frames 30\nscreen\nswipe 540 500 560 1300 0.2\n");
+                    for (int i = 0; i < 300 && Soccer.matchCurrent.playerInPossession?.team != Soccer.teamOpponent; i++) Run("frames 1\n");
+                    Player holder = Soccer.matchCurrent.playerInPossession;
+                    Assert.Same(Soccer.teamOpponent, holder.team);
+                    // The holder waits for the joiner's swipe, which reaches the host as a command and kicks the ball away from him.
+                    Client("swipe 540 1300 560 500 0.2");
+                    Run("frames 1\n");
+                    Assert.True(Soccer.ball.rigid_body.velocity.magnitude > 10f);
+                    Assert.NotSame(holder, Soccer.matchCurrent.playerInPossession);
+
+                    Run("frames 30\n");
+                    List<string> scoreboard = HostRun.Screen(Client("frames 5\nscreen"));
+                    Assert.Contains("Placeholders/Time_played_text: " + Soccer.matchCurrent.match_time, scoreboard);
+                    Assert.Contains("Placeholders/Score_Home_text: " + Soccer.matchCurrent.score_teamPlayer, scoreboard);
+                    Assert.Contains("Placeholders/Score_TeamHome_text: " + Soccer.teamPlayer.name, scoreboard);
+
+                    List<string> quit = HostRun.Screen(Client("click GUI_OnClick.OnClick_MP_Quit\nframes 5\nscreen"));
+                    Assert.Empty(HostRun.Exceptions(said));
+                    Assert.Contains("Placeholders/Score_TeamAway_text: " + HostRun.English("S_Practice"), quit);
+                    Run("frames 5\nclick GUI_OnClick.OnClick_MP_Quit\nframes 3\n");
+                    Assert.Equal(Football.Game_State.PRACTICE, Soccer.State);
                 }
-                MP_Manager.MP_ClientMemberAbilitiesData_Send(9, 1, Football.Special.HOTSHOT, 10f, 0f, 0f, 0f, 5f, 0f, 0f, 0f, 0f);
-                MP_Manager.MP_ClientReady_Send(true);
-                Run("frames 3\n");
-                Assert.True(Soccer.match_MP.IsReady_Client);
-                Assert.Equal(Football.Match_Type.FRIENDLY, Soccer.matchCurrent.type);
-                Assert.Equal("Client Town", Soccer.matchCurrent.awayTeam.name);
-                Assert.Equal(30, Soccer.teamOpponent.match_Var.players[10].match_Var.member_MatchOnly.goalkeeping);
-                Assert.Equal(Football.Special.HOTSHOT, Soccer.teamOpponent.match_Var.players[9].match_Var.member_MatchOnly.special_01.ability);
-
-                Run("click GUI_OnClick.OnClick_MP_Quit\nframes 3\n");
-                Assert.Equal(Football.Game_State.PRACTICE, Soccer.State);
-                Assert.True(Soccer.match_MP == null);
-                Assert.Same(Soccer.teamPractice, Soccer.matchCurrent.awayTeam);
-
-                Run("click GUI_OnClick.OnClick_MP_Join\nframes 10\n");
-                Assert.Equal(Football.Game_State.MP_JOIN, Soccer.State);
-                Run("click GUI_OnClick.OnClick_MP_Quit\nframes 3\n");
-                Assert.Equal(Football.Game_State.PRACTICE, Soccer.State);
             });
             Assert.Empty(HostRun.Exceptions(output));
-            Assert.Contains("MP_NetworkManagerHUD.StartHost: starting as host/server", output);
-            Assert.Contains("MP_Manager.OnTeamDataFromClient: name = Client Town, quality = 7", output);
-            Assert.Contains("MP_Manager.OnMemberDataFromClient: index = 0, GK = 20", output);
-            Assert.Contains("MP_Manager.OnMemberAbilitiesDataFromClient: index = 9, special = " + (int)Football.Special.HOTSHOT, output);
-            Assert.Contains("MP_NetworkManagerHUD.StartClient: starting as client", output);
+            Assert.Contains("Placeholders/Score_TeamAway_text: " + Soccer.teamClient.name, HostRun.Screen(output));
+            Assert.Contains("MP_Manager.OnMemberDataFromClient: index = 10", output);
         }
         finally
         {
             Delete(dataPath);
+            Delete(clientPath);
         }
     }
 

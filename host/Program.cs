@@ -207,7 +207,7 @@ public static class Scene
 				default: Console.Out.WriteLine("? unknown command: " + line); break;
 			}
 		}
-		catch (Exception x) when (x is FormatException || x is IndexOutOfRangeException || x is ArgumentException)
+		catch (Exception x) when (x is FormatException || x is OverflowException || x is IndexOutOfRangeException || x is ArgumentException)
 		{
 			Console.Out.WriteLine("? " + line + ": " + x.Message);
 		}
@@ -241,7 +241,8 @@ public static class Scene
 		Input.SetTouches();
 	}
 
-	// Calls a public method of the Nth active component of that type (hierarchy order), as a button's onClick does.
+	// Calls a public instance method of the Nth active component of that type (hierarchy order), as a button's onClick does:
+	// with no argument or one int, float, bool, string or enum.
 	static void Click(string target, string argument)
 	{
 		string[] parts = target.Split('.');
@@ -251,18 +252,20 @@ public static class Scene
 		foreach (GameObject root in EngineHost.Roots)
 			foreach (Component c in root.GetComponentsInChildren<Component>(false))
 				if (c.GetType().Name == type[0]) found.Add(c);
-		MethodInfo method = found.Count < n ? null : found[n - 1].GetType().GetMethods()
-			.FirstOrDefault(m => m.Name == parts[1] && m.GetParameters().Length == (argument == null ? 0 : 1));
+		MethodInfo method = found.Count < n ? null : found[n - 1].GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
+			.FirstOrDefault(m => m.Name == parts[1] && m.GetParameters().Length == (argument == null ? 0 : 1) && (argument == null || Passable(m.GetParameters()[0].ParameterType)));
 		if (method == null) { Console.Out.WriteLine("? no " + target + (argument == null ? "()" : "(argument)") + " in the scene"); return; }
 		Type p = argument == null ? null : method.GetParameters()[0].ParameterType;
 		object[] args = argument == null ? null : new[] { p.IsEnum ? Enum.Parse(p, argument) : Convert.ChangeType(argument, p, CultureInfo.InvariantCulture) };
-		try { method.Invoke(method.IsStatic ? null : found[n - 1], args); }
+		try { method.Invoke(found[n - 1], args); }
 		catch (TargetInvocationException x)
 		{
 			EngineHost.Errors.Add(x.InnerException);
 			Console.Out.WriteLine(x.InnerException.GetType().Name + ": " + x.InnerException.Message + "\n" + x.InnerException.StackTrace);
 		}
 	}
+
+	static bool Passable(Type t) => t == typeof(int) || t == typeof(float) || t == typeof(bool) || t == typeof(string) || t.IsEnum;
 
 	// One line per active Text with text, in hierarchy order: "screen| path: text" (line breaks as \n).
 	static void ShowScreen()

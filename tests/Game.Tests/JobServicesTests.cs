@@ -107,7 +107,9 @@ public class JobServicesTests
     }
 
     // Job 13: the shop's prices come from the store; a purchase the store declines grants nothing and
-    // shows the failure; a restore is refused on this platform. Nothing is granted.
+    // shows the failure; a restore is refused on this platform. Typed commands reach no further than the
+    // buttons: the store's static grants are no button's, and a wrong argument is answered and the run goes
+    // on. Nothing is granted.
     [Fact]
     public void ShopDeclinedPurchaseAndRestoreGrantNothing()
     {
@@ -115,6 +117,7 @@ public class JobServicesTests
         string output = HostRun.Run(dataPath, NewCareer + "click GUI_OnClick.OnClick_Shop\nframes 5\nscreen\n"
             + "click GUI_OnClick.OnClick_Shop_Buy 1\nframes 5\nscreen\n"
             + "click GUI_OnClick.OnClick_Shop_Buy 3\nframes 5\nscreen\n"
+            + "click UnityIAP.updateCoins 10000000\nclick UnityIAP.unlockItem 0\nclick UnityIAP.ProcessPurchase x\nclick GUI_OnClick.OnClick_Shop_Buy 99999999999\n"
             + "click GUI_OnClick.OnClick_Shop_Restore\nframes 5\nscreen\nquit\n");
         string settings = SettingsXml(dataPath);
         Directory.Delete(dataPath, true);
@@ -123,6 +126,8 @@ public class JobServicesTests
         // The store is up: no price reads "Store unavailable" or "Unavailable".
         Assert.DoesNotContain(HostRun.Screen(output), l => l.Contains("Screen_Shop_Text_Price_"));
         Assert.Equal(2, Regex.Matches(output, "PurchaseFailureReason: PaymentDeclined").Count);
+        Assert.Contains("? no UnityIAP.updateCoins(argument) in the scene", output);
+        Assert.Contains("? no UnityIAP.ProcessPurchase(argument) in the scene", output);
         Assert.Contains("screen| Placeholders/Message_Warning_Text: Purchase failed\\n\\nPayment declined", output);
         Assert.Equal("Purchase failed\\n\\nRestoring purchases is not supported on this device", Text(output, "Message_Warning_Text"));
         Assert.Equal("$28K", Text(output, "Cash_text"));

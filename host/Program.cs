@@ -189,14 +189,16 @@ public static class Scene
 	static bool Do(string line)
 	{
 		int comment = line.IndexOf(" #");
-		string[] w = (comment < 0 ? line : line.Substring(0, comment)).Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		string text = comment < 0 ? line : line.Substring(0, comment);
+		string[] w = text.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0 || w[0].StartsWith("#")) return true;
 		try
 		{
 			switch (w[0])
 			{
 				case "frames": for (int i = int.Parse(w[1]); i > 0; i--) Frame(); break;
-				case "click": Click(w[1], w.Length > 2 ? w[2] : null); break;
+				// The argument is the rest of the line (a name may hold spaces).
+				case "click": Click(w[1], w.Length > 2 ? text.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)[2] : null); break;
 				case "tap": Swipe(Point(w, 1), Point(w, 1), 0f); break;
 				case "swipe": Swipe(Point(w, 1), Point(w, 3), Number(w[5])); break;
 				case "key": Input.PressKey(Enum.Parse<KeyCode>(w[1])); Frame(); Frame(); break;

@@ -59,15 +59,15 @@ public class JobServicesTests
             Save_EditClubName.add_EditClubName(teamAndName[i], teamAndName[i + 1]);
     }
 
-    // Job 12: a club's name edited on the table screen shows there at once and again after the next
-    // start; the export writes every club's name to the club-name file.
+    // Job 12: a club's name edited on the table screen (the whole typed line, spaces and all) shows there at
+    // once and again after the next start; the export writes every club's name to the club-name file.
     [Fact]
     public void EditedClubNameShowsOnNextStart()
     {
         string dataPath = HostRun.NewDataPath();
         string table = "click GUI_OnClick.OnClick_Table\nframes 5\n";
         string first = HostRun.Run(dataPath, NewCareer + table + "screen\nclick Row_Table_Script#2.OnClick_EditClubName\n"
-            + "click Row_Table_Script#2.OnEndEdit_ClubName Zedport\nframes 5\nscreen\n");
+            + "click Row_Table_Script#2.OnEndEdit_ClubName Zebra Field\nframes 5\nscreen\n");
         string next = HostRun.Run(dataPath, "frames 200\n" + table + "screen\nclick GUI_OnClick.OnClick_ExportClubNames\n");
         string exported = File.ReadAllText(Keep(dataPath, Save_EditClubName.saveFile));
         Directory.Delete(dataPath, true);
@@ -78,9 +78,9 @@ public class JobServicesTests
             .Select(l => l.Substring(l.IndexOf(": ") + 2)).ToList();
         List<string> before = Names(first).Take(24).ToList(), after = Names(first).Skip(24).ToList();
         Assert.Single(before.Except(after));
-        Assert.Equal(new[] { "Zedport" }, after.Except(before));
+        Assert.Equal(new[] { "Zebra Field" }, after.Except(before));
         Assert.Equal(after.OrderBy(n => n), Names(next).OrderBy(n => n));
-        Assert.Contains("<nameEdit>Zedport</nameEdit>", exported);
+        Assert.Contains("<nameEdit>Zebra Field</nameEdit>", exported);
         Assert.Contains("<team>ENG1_01</team>", exported);
     }
 

@@ -244,7 +244,8 @@ public static class Scene
 	}
 
 	// Calls a public instance method of the Nth active component of that type (hierarchy order), as a button's onClick does:
-	// with no argument or one int, float, bool, string or enum.
+	// with no argument or one int, float, bool, string or enum. A slider's handler moves its slider first, as a drag does:
+	// the component's Slider named for the handler (guiSlider_Setting_Language for OnSlider_Setting_Language).
 	static void Click(string target, string argument)
 	{
 		string[] parts = target.Split('.');
@@ -259,6 +260,8 @@ public static class Scene
 		if (method == null) { Console.Out.WriteLine("? no " + target + (argument == null ? "()" : "(argument)") + " in the scene"); return; }
 		Type p = argument == null ? null : method.GetParameters()[0].ParameterType;
 		object[] args = argument == null ? null : new[] { p.IsEnum ? Enum.Parse(p, argument) : Convert.ChangeType(argument, p, CultureInfo.InvariantCulture) };
+		if (args != null && args[0] is float value && found[n - 1].GetType().GetField("gui" + method.Name.Substring(2))?.GetValue(found[n - 1]) is Slider slider)
+			slider.value = value;
 		try { method.Invoke(found[n - 1], args); }
 		catch (TargetInvocationException x)
 		{

@@ -44,14 +44,15 @@ public class JobSettingsTests
     static string SliderValue(List<string> screen, string slider) =>
         screen.Single(l => l.Contains("/" + slider + "/Text_Value: ")).Split(": ")[1];
 
-    // Job 9: every settings slider and toggle, saved to the password archive and read back on the next start.
+    // Job 9: every settings slider and toggle, saved to the password archive and read back on the next start. A slider
+    // moves with its handler, so the Set buttons that read their slider (language, resolution, depth of field) take its value.
     [Fact]
     public void SlidersAndTogglesAreSavedAndReadBackOnTheNextStart()
     {
         string dataPath = HostRun.NewDataPath();
         string first = HostRun.Run(dataPath, "frames 200\nclick GUI_OnClick.OnClick_Settings_Options\nframes 5\n"
             + "click GUI_OnSlider.OnSlider_Setting_DrawQuality 4\nclick GUI_OnSlider.OnSlider_Setting_Camera 3\n"
-            + "click GUI_OnSlider.OnSlider_Setting_ColorScheme 2\nclick GUI_OnSlider.OnSlider_Setting_Language 0\nclick GUI_OnSlider.OnSlider_Set_Language\n"
+            + "click GUI_OnSlider.OnSlider_Setting_ColorScheme 2\nclick GUI_OnSlider.OnSlider_Setting_Language 3\nclick GUI_OnSlider.OnSlider_Set_Language\n"
             + "click GUI_OnSlider.OnSlider_Setting_FlickSensitivity 7\nclick GUI_OnSlider.OnSlider_Setting_BallCurl 4\n"
             + "click GUI_OnSlider.OnSlider_Setting_MatchLength 9\nclick GUI_OnSlider.OnSlider_Setting_SpeedModifier 8\n"
             + "click GUI_OnSlider.OnSlider_Setting_PassLength 6\nclick GUI_OnSlider.OnSlider_Setting_AI_ShootingAccuracy 5\n"
@@ -74,6 +75,8 @@ public class JobSettingsTests
             ["GUISlider_FlickSensitivity"] = "0.7", ["GUISlider_BallCurl"] = "0.4", ["GUISlider_MatchLength"] = "0.9", ["GUISlider_SpeedModifier"] = "0.8",
             ["GUISlider_PassLength"] = "0.6", ["GUISlider_AI_ShootingAccuracy"] = "0.5", ["GUISlider_AI_PracticeQuality"] = "40", ["GUISlider_Stadium"] = "0" };
         foreach (var slider in expected) Assert.Equal(slider.Value, SliderValue(screen, slider.Key));
+        Assert.Equal("German", SliderValue(screen, "GUISlider_Language"));
+        Assert.Equal("GERMAN", saved.Element("setting_Language").Value);
         // The toggles were read back: music, off since the first run, is on again after one press; sound effects stay off.
         Assert.Equal("true", saved.Element("setting_Music").Value);
         Assert.Equal("false", saved.Element("setting_SoundFX").Value);

@@ -106,6 +106,10 @@ public static class Scene
 		mp.discovery = mp.GetComponent<MP_NetworkDiscovery>();
 		Root("UNITY", typeof(UnityAds), typeof(UnityAnalytics), typeof(UnityIAP), typeof(Rate_App), typeof(Social_Manager));
 		Root("Main Camera", typeof(Camera)).tag = "MainCamera";
+		// The other match cameras (GUI_OnSlider.SetCamera enables the one chosen) are tagged as the main one is.
+		foreach (string camera in new[] { "Camera Follow Isometric", "Camera Follow Overhead", "Camera Follow Side", "Camera Follow Behind",
+			"Camera Follow Behind High", "Camera Isometric", "Camera Side", "Camera Behind", "Camera Corner", "Camera World", "Camera Follow Retro" })
+			GameObject.Find(camera).tag = "MainCamera";
 		// The goal nets: Ball scores when the ball is inside a net's collider bounds, so they stand where
 		// Football's goal rects put them (Goal_01 is the down goal, Goal_02 the up goal).
 		Net(Root("Goal_01"), Football.pitchGoalDown);

@@ -5,14 +5,13 @@ namespace UnityEngine
 {
 	public sealed class Camera : Behaviour
 	{
-		/// <summary>The first enabled camera, on an active object, tagged "MainCamera"; a placeholder's tag is unknown (the scene
-		/// is not written), so a camera on a placeholder counts as tagged.</summary>
+		/// <summary>The first enabled camera, on an active object, tagged "MainCamera".</summary>
 		public static Camera main
 		{
 			get
 			{
 				foreach (Component c in EngineHost.all)
-					if (c is Camera cam && !cam.destroyed && cam.isActiveAndEnabled && (cam.go.tag == "MainCamera" || cam.go.placeholder)) return cam;
+					if (c is Camera cam && !cam.destroyed && cam.isActiveAndEnabled && cam.go.tag == "MainCamera") return cam;
 				return null;
 			}
 		}

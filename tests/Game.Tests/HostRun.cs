@@ -1,7 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Runtime.Loader;
 
 /// <summary>
 /// Runs the host program in a process of its own, as a player starts the game: a fresh engine and
@@ -40,6 +44,26 @@ public static class HostRun
             p.WaitForExit();
             return output + error.Result;
         }
+    }
+
+    class FreshContext : AssemblyLoadContext
+    {
+        static readonly string[] own = { "Game", "UnityEngine", "Host", "Game.Tests" };
+        readonly string dir = Path.GetDirectoryName(typeof(HostRun).Assembly.Location);
+
+        protected override Assembly Load(AssemblyName name) =>
+            own.Contains(name.Name) ? LoadFromAssemblyPath(Path.Combine(dir, name.Name + ".dll")) : null;
+    }
+
+    /// <summary>
+    /// Runs a static session method of the test class in this process, for what the host does not print: in a load
+    /// context of its own (its own copy of the game, the stand-in and the host), as fresh as HostRun's own process.
+    /// </summary>
+    public static void Fresh(Type testClass, string session)
+    {
+        Type type = new FreshContext().LoadFromAssemblyName(testClass.Assembly.GetName()).GetType(testClass.FullName);
+        try { type.GetMethod(session, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null); }
+        catch (TargetInvocationException x) { ExceptionDispatchInfo.Capture(x.InnerException).Throw(); }
     }
 
     /// <summary>The texts that the screen command printed, as "path: text".</summary>

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Xml.Linq;
 using Ionic.Zip;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -124,6 +125,32 @@ public class JobSettingsTests
         Assert.Equal("true", saved.Element("setting_Music").Value);
         Assert.Equal("false", saved.Element("setting_SoundFX").Value);
         Assert.Equal("true", saved.Element("tutorial_controls").Value);
+    }
+
+    // Camera.main is the match camera chosen with the camera slider (a follow camera, the corner camera, then the low
+    // follow camera again), so what the game takes from the main camera, such as its shake, is that camera's.
+    [Fact]
+    public void ChosenCameraIsTheMainCamera() => HostRun.Fresh(typeof(JobSettingsTests), nameof(CameraSession));
+
+    static void CameraSession()
+    {
+        string dataPath = HostRun.NewDataPath();
+        try
+        {
+            Scene.Start(dataPath);
+            string output = Scene.Run(NewCareer);
+            foreach ((int mode, Camera camera) in new[] { (3, Soccer.Camera_Follow_Overhead), (10, Soccer.Camera_Corner), (0, Soccer.Object_Soccer_Camera) })
+            {
+                output += Scene.Run("click GUI_OnSlider.OnSlider_Setting_Camera " + mode + "\nframes 2\n");
+                Assert.Same(camera, Camera.main);
+                Assert.Same(camera.GetComponent<Camera_Shake>(), Soccer.cameraShake);
+            }
+            Assert.Empty(HostRun.Exceptions(output));
+        }
+        finally
+        {
+            Directory.Delete(dataPath, true);
+        }
     }
 
     // A settings archive that the game's password does not open is not read: the start falls back to the backup

@@ -42,6 +42,7 @@ public static class Scene
 		EngineHost.Reset();
 		Application.persistentDataPath = Path.GetFullPath(dataPath);
 		EngineHost.SceneLoader = Load;
+		EngineHost.PlaceholderValues = Values;
 		Build0();
 	}
 
@@ -126,6 +127,14 @@ public static class Scene
 		net.isTrigger = true;
 		net.center = new Vector3(r.x + r.width / 2f, r.height / 2f, r.y + r.height / 2f);
 		net.size = new Vector3(r.width, r.height, r.height);
+	}
+
+	// The tutorial hands' inspector values, blank: a hand image and a marker.
+	static void Values(Component c)
+	{
+		if (c is not Tutorial_Hand_Script hand) return;
+		hand.gImage_01 = hand.transform.Find("Hand").GetComponent<Image>();
+		hand.gMarker = hand.transform.Find("Marker").gameObject;
 	}
 
 	static TextAsset Data(string file) => new TextAsset(File.ReadAllText(Path.Combine(DataDir, file))) { name = Path.GetFileNameWithoutExtension(file) };

@@ -201,7 +201,10 @@ namespace UnityEngine
 				if (best == null) return null;
 				t = best;
 			}
-			return AddComponent(t);
+			Component c = AddRaw(t);
+			EngineHost.PlaceholderValues?.Invoke(c);
+			if (c is Behaviour b) b.Sync();
+			return c;
 		}
 
 		internal Component Get(Type t)

@@ -34,11 +34,6 @@ public class JobMatchTests
     static List<string>[] Blocks(string output) =>
         output.Split("? unknown command: mark").Skip(1).Select(HostRun.Screen).ToArray();
 
-    // The exceptions logged, but for the stand-in's tutorial hands: their images and marker are inspector values
-    // of the unwritten scene, so a hint paused when a practice drill restarts throws in Tutorial_Hand_Script.Update.
-    static List<string> Exceptions(string output) =>
-        output.Split("\n").Zip(output.Split("\n").Skip(1)).Where(p => p.First.Contains("Exception:") && !p.Second.Contains("at Tutorial_Hand_Script.Update()")).Select(p => p.First).ToList();
-
     static string MatchMessage(List<string> screen) =>
         screen.Where(l => l.StartsWith("Placeholders/Message_Match_Text: ")).Select(l => l.Substring(l.IndexOf(": ") + 2)).Single();
 
@@ -51,7 +46,7 @@ public class JobMatchTests
             "click GUI_OnClick.OnClick_Match\nframes 10\nclick GUI_OnClick.OnClick_PlayMatch\nframes 10\nmark\nscreen\n");
         var screens = Blocks(output);
 
-        Assert.Empty(Exceptions(output));
+        Assert.Empty(HostRun.Exceptions(output));
         Assert.Equal(new[] { S("S_Practice"), S("S_KickOff") }, screens.Select(MatchMessage));
         Assert.Contains("Placeholders/Time_played_text: 0", screens[1]);
         bool PracticeSide(List<string> screen) => screen.Any(l => l.StartsWith("Placeholders/Score_Team") && l.EndsWith("_text: " + S("S_Practice")));
@@ -71,21 +66,21 @@ public class JobMatchTests
         string output = Run(commands + "mark\nscreen\n");
         var screen = Blocks(output)[0];
 
-        Assert.Empty(Exceptions(output));
+        Assert.Empty(HostRun.Exceptions(output));
         Assert.Contains("Placeholders/Time_played_text: 90", screen);
         Assert.Contains("Placeholders/Message_Match_Text: " + S("S_FullTime"), screen);
     }
 
     // A swipe kicks the ball along the swipe. From the penalty spot, a swipe down the screen (away from the goal)
     // sends the ball out of the box and the drill puts it back on the spot, no goal; a swipe up the screen scores
-    // (the GOAL! message and the Goal rating pop-up).
+    // (the GOAL! message and the Goal rating pop-up). The start hint, paused while the drill restarts, does not throw.
     [Fact]
     public void SwipeKicksTheBallInItsDirection()
     {
         string output = Run(Practice(PracticePenalties) + "swipe 540 1500 560 700 0.2\nframes 60\nmark\nscreen\n" + ShootAtGoal + "mark\nscreen\n");
         var screens = Blocks(output);
 
-        Assert.Empty(Exceptions(output));
+        Assert.Empty(HostRun.Exceptions(output));
         Assert.Equal(new[] { S("S_Practice"), S("S_Goal") }, screens.Select(MatchMessage));
         Assert.Contains(screens[1], l => l.EndsWith("Message_Score(Clone)/Text: " + S("S_Message_Goal")));
     }
@@ -99,7 +94,7 @@ public class JobMatchTests
         var screens = Blocks(output);
         bool Sprint(List<string> screen) => screen.Any(l => l.EndsWith("Message_Score(Clone)/Text: " + S("S_Message_Speed")) || l.EndsWith("Message_Score(Clone)/Text: " + S("S_Message_Lazy")));
 
-        Assert.Empty(Exceptions(output));
+        Assert.Empty(HostRun.Exceptions(output));
         Assert.False(Sprint(screens[0]));
         Assert.True(Sprint(screens[1]));
     }

@@ -23,7 +23,7 @@ public class JobSeasonTests : IClassFixture<JobSeasonTests.FirstMatchPlayed>
                 string.Concat(Enumerable.Repeat("click GUI_OnClick.OnClick_Continue_Tutorial\nframes 30\n", 4)) +
                 "frames 5500\nmark ratings\nscreen\n" +
                 "click GUI_OnClick.OnClick_Continue\nframes 60\nmark results\nscreen\n" +
-                "click GUI_OnClick.OnClick_Continue\nframes 60\nclick GUI_OnClick.OnClick_Continue_High\nframes 60\n" +
+                "click GUI_OnClick.OnClick_Continue\nframes 60\n" +
                 "click GUI_OnClick.OnClick_Table\nframes 5\nmark table\nscreen\nquit\n");
         }
 
@@ -131,7 +131,8 @@ public class JobSeasonTests : IClassFixture<JobSeasonTests.FirstMatchPlayed>
     }
 
     // Job 5: after full time the ratings, the week's results (the other fixtures simulated), the table and
-    // the ad step follow one another and the game is back at practice, a week on.
+    // the ad step follow one another and the game is back at practice, a week on. The ad shows and finishes,
+    // which ends the ad step.
     [Fact]
     public void MatchOver_RatingsResultsTableThenBackToPractice()
     {
@@ -148,6 +149,8 @@ public class JobSeasonTests : IClassFixture<JobSeasonTests.FirstMatchPlayed>
         Assert.Contains(results, l => Regex.IsMatch(l, "Screen_Fixtures/Row_0\\d/Text_0[26]: " + Regex.Escape(team) + "$"));
         Assert.Equal(8, ScreenAt(output, "table").Count(l => Regex.IsMatch(l, "Screen_Table/Row_0\\d/Text_03: 1$")));
         Assert.Contains("reason = After Match", output);
+        Assert.Contains("Soccer.ShowAds: Unity ad is showing = True", output);
+        Assert.DoesNotContain("stuck on Ads white screen", output);
         Assert.Equal(2, Int(data, "weekNum"));
     }
 

@@ -98,7 +98,7 @@ public static class Scene
 
 		AudioManager audio = Root("AudioManager", typeof(AudioManager), typeof(AudioSource)).GetComponent<AudioManager>();
 		audio.music = audio.GetComponent<AudioSource>();
-		audio.musicArray = new[] { new AudioClip { name = "music" } };
+		audio.musicArray = new[] { new AudioClip { name = "music", length = 60f } };
 		audio.soundFX_kick_array = new[] { new AudioClip { name = "kick" } };
 
 		Root("Event_Manager", typeof(Event_Manager));

@@ -3,17 +3,21 @@ namespace UnityEngine
 {
 	public sealed class AudioSource : Behaviour
 	{
-		public bool isPlaying { get; private set; }
+		bool playing;
+		float playedAt;
+		// A clip plays for its length; a source with no clip plays until stopped.
+		public bool isPlaying => playing && (clip == null || Time.time < playedAt + clip.length);
 		public float volume { get; set; } = 1f;
 		public AudioClip clip { get; set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { playing = true; playedAt = Time.time; }
+		public void Stop() { playing = false; }
 		public void PlayOneShot(AudioClip clip) { }
 	}
 
 	public sealed class AudioClip : Object
 	{
-		public float length { get { return 1f; } }
+		/// <summary>Seconds; the scene gives each clip its length.</summary>
+		public float length { get; set; }
 	}
 
 	public sealed class ParticleSystem : Component

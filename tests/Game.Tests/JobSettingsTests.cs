@@ -153,6 +153,32 @@ public class JobSettingsTests
         }
     }
 
+    // The music fades in to its volume (0.1) and plays at it; its track (a blank minute, begun as scene 1 loads at 5 s)
+    // fades out before it ends, and then the next track starts and fades in again.
+    [Fact]
+    public void MusicPlaysAtVolumeAndMovesOnToTheNextTrack() => HostRun.Fresh(typeof(JobSettingsTests), nameof(MusicSession));
+
+    static void MusicSession()
+    {
+        string dataPath = HostRun.NewDataPath();
+        try
+        {
+            Scene.Start(dataPath);
+            float VolumeAfter(int frames)
+            {
+                Scene.Run("frames " + frames + "\n");
+                return Soccer.soccer.audioManager.music.volume;
+            }
+            Assert.Equal(0.1f, VolumeAfter(900), 2);
+            Assert.InRange(VolumeAfter(1020), 0.01f, 0.09f);
+            Assert.Equal(0.1f, VolumeAfter(180), 2);
+        }
+        finally
+        {
+            Directory.Delete(dataPath, true);
+        }
+    }
+
     // A settings archive that the game's password does not open is not read: the start falls back to the backup
     // archive SAVE_SETTINGS.old when there is one, otherwise to default settings, and writes a readable archive again.
     [Theory]

@@ -19,8 +19,8 @@ public class JobSeasonTests : IClassFixture<JobSeasonTests.FirstMatchPlayed>
         {
             Output = HostRun.Run(DataPath,
                 "frames 200\nclick GUI_OnClick.OnClick_ChooseCountry 6\nframes 5\nclick GUI_OnClick.OnClick_ChooseLeague 5\nframes 5\n" +
-                "click GUI_OnClick.OnClick_ChooseTeam 1\nframes 60\nclick GUI_OnClick.OnClick_Match\nframes 10\nclick GUI_OnClick.OnClick_PlayMatch\nframes 60\n" +
-                string.Concat(Enumerable.Repeat("click GUI_OnClick.OnClick_Continue_Tutorial\nframes 30\n", 4)) +
+                "click GUI_OnClick.OnClick_ChooseTeam 1\nframes 60\nclick GUI_OnClick.OnClick_Match\nframes 10\nclick GUI_OnClick.OnClick_PlayMatch\nframes 90\n" +
+                string.Concat(Enumerable.Repeat("click GUI_OnClick.OnClick_Continue_Tutorial\nframes 30\n", 3)) +
                 "frames 5500\nmark ratings\nscreen\n" +
                 "click GUI_OnClick.OnClick_Continue\nframes 60\nmark results\nscreen\n" +
                 "click GUI_OnClick.OnClick_Continue\nframes 60\n" +

@@ -127,6 +127,26 @@ public class JobSettingsTests
         Assert.Equal("true", saved.Element("tutorial_controls").Value);
     }
 
+    // The README's example session, run as written up to its first kick, meets a page of the first match's controls
+    // tutorial at each of its Continue presses: the three pages in turn, none pressed early or left over.
+    [Fact]
+    public void ReadmeSessionPressesContinueOnEachTutorialPage()
+    {
+        IEnumerable<string> session = File.ReadLines(Path.Combine(Scene.DataDir, "..", "README.md")).Select(l => l.Trim())
+            .SkipWhile(l => !l.StartsWith("frames 200")).TakeWhile(l => !l.StartsWith("swipe"));
+        string dataPath = HostRun.NewDataPath();
+        string output = HostRun.Run(dataPath, string.Concat(session.Select(l => (l.Contains("OnClick_Continue_Tutorial") ? "mark\nscreen\n" : "") + l + "\n")) + "quit\n");
+        Directory.Delete(dataPath, true);
+
+        string Page(string key) => HostRun.English(key).Replace("<#NEWLINE>", "\\n");
+        List<string> pages = output.Split("? unknown command: mark").Skip(1)
+            .Select(b => HostRun.Screen(b).SingleOrDefault(l => l.StartsWith("Placeholders/Screen_Tutorial_Text: "))?.Split(": ", 2)[1]).ToList();
+        Assert.Empty(HostRun.Exceptions(output));
+        Assert.Equal(3, pages.Count);
+        Assert.StartsWith(Page("S_Tutorial_MatchControls_01"), pages[0]);
+        Assert.Equal(new[] { Page("S_Tutorial_MatchControls_03"), Page("S_Tutorial_MatchControls_04") }, pages.Skip(1));
+    }
+
     // Camera.main is the match camera chosen with the camera slider (a follow camera, the corner camera, then the low
     // follow camera again), so what the game takes from the main camera, such as its shake, is that camera's.
     [Fact]

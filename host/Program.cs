@@ -218,7 +218,7 @@ public static class Scene
 				case "screen": ShowScreen(); break;
 				case "pause": EngineHost.Broadcast("OnApplicationPause", true); break;
 				case "resume": EngineHost.Broadcast("OnApplicationPause", false); break;
-				case "quit": EngineHost.Broadcast("OnApplicationQuit"); return false;
+				case "quit": Application.Quit(); break;
 				default: Console.Out.WriteLine("? unknown command: " + line); break;
 			}
 		}
@@ -226,7 +226,7 @@ public static class Scene
 		{
 			Console.Out.WriteLine("? " + line + ": " + x.Message);
 		}
-		return true;
+		return !EngineHost.Quitted;
 	}
 
 	static void Frame()

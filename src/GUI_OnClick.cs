@@ -390,11 +390,11 @@ public class GUI_OnClick : MonoBehaviour
     }
 
     /// <summary>
-    /// Posts QUIT, which the state machine has no case for: the game stops there.
+    /// Closes the app, as Yes does on a device; OnApplicationQuit saves first.
     /// </summary>
     public void OnClick_Quit_Yes()
     {
-        Game_NotificationsManager.Notifications.PostNotification(Football.Game_State.QUIT);
+        Application.Quit();
     }
 
     public void OnClick_Quit_No()

@@ -109,6 +109,12 @@ namespace UnityEngine
 		/// <summary>The last URL src asked to open.</summary>
 		public static string lastOpenedURL;
 		public static void OpenURL(string url) { lastOpenedURL = url; }
+		/// <summary>As on a device: the quit message goes out, then the program ends (the host stops at EngineHost.Quitted).</summary>
+		public static void Quit()
+		{
+			EngineHost.Broadcast("OnApplicationQuit");
+			EngineHost.Quitted = true;
+		}
 	}
 
 	public sealed class SystemInfo

@@ -237,6 +237,20 @@ public class JobStartSaveTests
         Assert.Contains("Save_Settings.Load", next);
     }
 
+    // Job 11: Back at the top level opens the quit dialog, and its Yes closes the game as on a device: the quit save
+    // (Soccer.OnApplicationQuit) runs and the program ends, so the commands after it do not run.
+    [Fact]
+    public void QuitDialogYes_SavesAndEndsTheProgram()
+    {
+        string dataPath = HostRun.NewDataPath();
+        string output = HostRun.Run(dataPath, NewCareer + "key Escape\nframes 30\nclick GUI_OnClick.OnClick_Quit_Yes\nmark\nframes 5\n");
+        Directory.Delete(dataPath, true);
+
+        Assert.Empty(HostRun.Exceptions(output));
+        Assert.Contains("reason = Quit", output);
+        Assert.DoesNotContain("unknown command: mark", output);
+    }
+
     // As HostRun.Run, but the host runs the first commands, then 'between' runs while it waits, then the rest.
     static string RunWithBreak(string dataPath, string before, System.Action between, string after)
     {

@@ -47,6 +47,7 @@ public static class Scene
 		EngineHost.Reset();
 		Application.persistentDataPath = Path.GetFullPath(dataPath);
 		EngineHost.SceneLoader = Load;
+		EngineHost.PlaceholderValues = Values;
 		Build0();
 	}
 
@@ -102,7 +103,7 @@ public static class Scene
 
 		AudioManager audio = Root("AudioManager", typeof(AudioManager), typeof(AudioSource)).GetComponent<AudioManager>();
 		audio.music = audio.GetComponent<AudioSource>();
-		audio.musicArray = new[] { new AudioClip { name = "music" } };
+		audio.musicArray = new[] { new AudioClip { name = "music", length = 60f } };
 		audio.soundFX_kick_array = new[] { new AudioClip { name = "kick" } };
 
 		Root("Event_Manager", typeof(Event_Manager));
@@ -116,6 +117,10 @@ public static class Scene
 		manager.spawnPrefabs.AddRange(new[] { soccer.Prefab_Match_MP.gameObject, soccer.Prefab_Object_MP.gameObject, soccer.Prefab_Ball.gameObject });
 		Root("UNITY", typeof(UnityAds), typeof(UnityAnalytics), typeof(UnityIAP), typeof(Rate_App), typeof(Social_Manager));
 		Root("Main Camera", typeof(Camera)).tag = "MainCamera";
+		// The other match cameras (GUI_OnSlider.SetCamera enables the one chosen) are tagged as the main one is.
+		foreach (string camera in new[] { "Camera Follow Isometric", "Camera Follow Overhead", "Camera Follow Side", "Camera Follow Behind",
+			"Camera Follow Behind High", "Camera Isometric", "Camera Side", "Camera Behind", "Camera Corner", "Camera World", "Camera Follow Retro" })
+			GameObject.Find(camera).tag = "MainCamera";
 		// The goal nets: Ball scores when the ball is inside a net's collider bounds, so they stand where
 		// Football's goal rects put them (Goal_01 is the down goal, Goal_02 the up goal).
 		Net(Root("Goal_01"), Football.pitchGoalDown);
@@ -132,6 +137,14 @@ public static class Scene
 		net.isTrigger = true;
 		net.center = new Vector3(r.x + r.width / 2f, r.height / 2f, r.y + r.height / 2f);
 		net.size = new Vector3(r.width, r.height, r.height);
+	}
+
+	// The tutorial hands' inspector values, blank: a hand image and a marker.
+	static void Values(Component c)
+	{
+		if (c is not Tutorial_Hand_Script hand) return;
+		hand.gImage_01 = hand.transform.Find("Hand").GetComponent<Image>();
+		hand.gMarker = hand.transform.Find("Marker").gameObject;
 	}
 
 	static TextAsset Data(string file) => new TextAsset(File.ReadAllText(Path.Combine(DataDir, file))) { name = Path.GetFileNameWithoutExtension(file) };
@@ -199,29 +212,31 @@ public static class Scene
 	static bool Do(string line)
 	{
 		int comment = line.IndexOf(" #");
-		string[] w = (comment < 0 ? line : line.Substring(0, comment)).Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		string text = comment < 0 ? line : line.Substring(0, comment);
+		string[] w = text.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0 || w[0].StartsWith("#")) return true;
 		try
 		{
 			switch (w[0])
 			{
 				case "frames": for (int i = int.Parse(w[1]); i > 0; i--) Frame(); break;
-				case "click": Click(w[1], w.Length > 2 ? w[2] : null); break;
+				// The argument is the rest of the line (a name may hold spaces).
+				case "click": Click(w[1], w.Length > 2 ? text.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)[2] : null); break;
 				case "tap": Swipe(Point(w, 1), Point(w, 1), 0f); break;
 				case "swipe": Swipe(Point(w, 1), Point(w, 3), Number(w[5])); break;
 				case "key": Input.PressKey(Enum.Parse<KeyCode>(w[1])); Frame(); Frame(); break;
 				case "screen": ShowScreen(); break;
 				case "pause": EngineHost.Broadcast("OnApplicationPause", true); break;
 				case "resume": EngineHost.Broadcast("OnApplicationPause", false); break;
-				case "quit": EngineHost.Broadcast("OnApplicationQuit"); return false;
+				case "quit": Application.Quit(); break;
 				default: Console.Out.WriteLine("? unknown command: " + line); break;
 			}
 		}
-		catch (Exception x) when (x is FormatException || x is IndexOutOfRangeException || x is ArgumentException)
+		catch (Exception x) when (x is FormatException || x is OverflowException || x is IndexOutOfRangeException || x is ArgumentException)
 		{
 			Console.Out.WriteLine("? " + line + ": " + x.Message);
 		}
-		return true;
+		return !EngineHost.Quitted;
 	}
 
 	static void Frame()
@@ -251,7 +266,9 @@ public static class Scene
 		Input.SetTouches();
 	}
 
-	// Calls a public method of the Nth active component of that type (hierarchy order), as a button's onClick does.
+	// Calls a public instance method of the Nth active component of that type (hierarchy order), as a button's onClick does:
+	// with no argument or one int, float, bool, string or enum. A slider's handler moves its slider first, as a drag does:
+	// the component's Slider named for the handler (guiSlider_Setting_Language for OnSlider_Setting_Language).
 	static void Click(string target, string argument)
 	{
 		string[] parts = target.Split('.');
@@ -261,18 +278,22 @@ public static class Scene
 		foreach (GameObject root in EngineHost.Roots)
 			foreach (Component c in root.GetComponentsInChildren<Component>(false))
 				if (c.GetType().Name == type[0]) found.Add(c);
-		MethodInfo method = found.Count < n ? null : found[n - 1].GetType().GetMethods()
-			.FirstOrDefault(m => m.Name == parts[1] && m.GetParameters().Length == (argument == null ? 0 : 1));
+		MethodInfo method = found.Count < n ? null : found[n - 1].GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
+			.FirstOrDefault(m => m.Name == parts[1] && m.GetParameters().Length == (argument == null ? 0 : 1) && (argument == null || Passable(m.GetParameters()[0].ParameterType)));
 		if (method == null) { Console.Out.WriteLine("? no " + target + (argument == null ? "()" : "(argument)") + " in the scene"); return; }
 		Type p = argument == null ? null : method.GetParameters()[0].ParameterType;
 		object[] args = argument == null ? null : new[] { p.IsEnum ? Enum.Parse(p, argument) : Convert.ChangeType(argument, p, CultureInfo.InvariantCulture) };
-		try { method.Invoke(method.IsStatic ? null : found[n - 1], args); }
+		if (args != null && args[0] is float value && found[n - 1].GetType().GetField("gui" + method.Name.Substring(2))?.GetValue(found[n - 1]) is Slider slider)
+			slider.value = value;
+		try { method.Invoke(found[n - 1], args); }
 		catch (TargetInvocationException x)
 		{
 			EngineHost.Errors.Add(x.InnerException);
 			Console.Out.WriteLine(x.InnerException.GetType().Name + ": " + x.InnerException.Message + "\n" + x.InnerException.StackTrace);
 		}
 	}
+
+	static bool Passable(Type t) => t == typeof(int) || t == typeof(float) || t == typeof(bool) || t == typeof(string) || t.IsEnum;
 
 	// One line per active Text with text, in hierarchy order: "screen| path: text" (line breaks as \n).
 	static void ShowScreen()

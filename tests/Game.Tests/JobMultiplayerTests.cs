@@ -4,9 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
-using System.Runtime.ExceptionServices;
-using System.Runtime.Loader;
 using UnityEngine.Networking;
 using Xunit;
 
@@ -19,22 +16,8 @@ public class JobMultiplayerTests
 {
     const string Career = HostRun.NewCareer;
 
-    class FreshContext : AssemblyLoadContext
-    {
-        static readonly string[] own = { "Game", "UnityEngine", "Host", "Game.Tests" };
-        readonly string dir = Path.GetDirectoryName(typeof(JobMultiplayerTests).Assembly.Location);
-
-        protected override Assembly Load(AssemblyName name) =>
-            own.Contains(name.Name) ? LoadFromAssemblyPath(Path.Combine(dir, name.Name + ".dll")) : null;
-    }
-
     // Runs the named session of this class in a fresh load context.
-    static void Fresh(string session)
-    {
-        Type type = new FreshContext().LoadFromAssemblyName(typeof(JobMultiplayerTests).Assembly.GetName()).GetType(nameof(JobMultiplayerTests));
-        try { type.GetMethod(session, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null); }
-        catch (TargetInvocationException x) { ExceptionDispatchInfo.Capture(x.InnerException).Throw(); }
-    }
+    static void Fresh(string session) => HostRun.Fresh(typeof(JobMultiplayerTests), session);
 
     static void Run(string commands) => Scene.Run(new StringReader(commands));
 

@@ -59,15 +59,15 @@ public class JobServicesTests
             Save_EditClubName.add_EditClubName(teamAndName[i], teamAndName[i + 1]);
     }
 
-    // Job 12: a club's name edited on the table screen shows there at once and again after the next
-    // start; the export writes every club's name to the club-name file.
+    // Job 12: a club's name edited on the table screen (the whole typed line, spaces and all) shows there at
+    // once and again after the next start; the export writes every club's name to the club-name file.
     [Fact]
     public void EditedClubNameShowsOnNextStart()
     {
         string dataPath = HostRun.NewDataPath();
         string table = "click GUI_OnClick.OnClick_Table\nframes 5\n";
         string first = HostRun.Run(dataPath, NewCareer + table + "screen\nclick Row_Table_Script#2.OnClick_EditClubName\n"
-            + "click Row_Table_Script#2.OnEndEdit_ClubName Zedport\nframes 5\nscreen\n");
+            + "click Row_Table_Script#2.OnEndEdit_ClubName Zebra Field\nframes 5\nscreen\n");
         string next = HostRun.Run(dataPath, "frames 200\n" + table + "screen\nclick GUI_OnClick.OnClick_ExportClubNames\n");
         string exported = File.ReadAllText(Keep(dataPath, Save_EditClubName.saveFile));
         Directory.Delete(dataPath, true);
@@ -78,9 +78,9 @@ public class JobServicesTests
             .Select(l => l.Substring(l.IndexOf(": ") + 2)).ToList();
         List<string> before = Names(first).Take(24).ToList(), after = Names(first).Skip(24).ToList();
         Assert.Single(before.Except(after));
-        Assert.Equal(new[] { "Zedport" }, after.Except(before));
+        Assert.Equal(new[] { "Zebra Field" }, after.Except(before));
         Assert.Equal(after.OrderBy(n => n), Names(next).OrderBy(n => n));
-        Assert.Contains("<nameEdit>Zedport</nameEdit>", exported);
+        Assert.Contains("<nameEdit>Zebra Field</nameEdit>", exported);
         Assert.Contains("<team>ENG1_01</team>", exported);
     }
 
@@ -107,7 +107,9 @@ public class JobServicesTests
     }
 
     // Job 13: the shop's prices come from the store; a purchase the store declines grants nothing and
-    // shows the failure; a restore is refused on this platform. Nothing is granted.
+    // shows the failure; a restore is refused on this platform. Typed commands reach no further than the
+    // buttons: the store's static grants are no button's, and a wrong argument is answered and the run goes
+    // on. Nothing is granted.
     [Fact]
     public void ShopDeclinedPurchaseAndRestoreGrantNothing()
     {
@@ -115,6 +117,7 @@ public class JobServicesTests
         string output = HostRun.Run(dataPath, NewCareer + "click GUI_OnClick.OnClick_Shop\nframes 5\nscreen\n"
             + "click GUI_OnClick.OnClick_Shop_Buy 1\nframes 5\nscreen\n"
             + "click GUI_OnClick.OnClick_Shop_Buy 3\nframes 5\nscreen\n"
+            + "click UnityIAP.updateCoins 10000000\nclick UnityIAP.unlockItem 0\nclick UnityIAP.ProcessPurchase x\nclick GUI_OnClick.OnClick_Shop_Buy 99999999999\n"
             + "click GUI_OnClick.OnClick_Shop_Restore\nframes 5\nscreen\nquit\n");
         string settings = SettingsXml(dataPath);
         Directory.Delete(dataPath, true);
@@ -123,6 +126,8 @@ public class JobServicesTests
         // The store is up: no price reads "Store unavailable" or "Unavailable".
         Assert.DoesNotContain(HostRun.Screen(output), l => l.Contains("Screen_Shop_Text_Price_"));
         Assert.Equal(2, Regex.Matches(output, "PurchaseFailureReason: PaymentDeclined").Count);
+        Assert.Contains("? no UnityIAP.updateCoins(argument) in the scene", output);
+        Assert.Contains("? no UnityIAP.ProcessPurchase(argument) in the scene", output);
         Assert.Contains("screen| Placeholders/Message_Warning_Text: Purchase failed\\n\\nPayment declined", output);
         Assert.Equal("Purchase failed\\n\\nRestoring purchases is not supported on this device", Text(output, "Message_Warning_Text"));
         Assert.Equal("$28K", Text(output, "Cash_text"));

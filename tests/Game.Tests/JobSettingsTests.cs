@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Xml.Linq;
 using Ionic.Zip;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -44,14 +45,15 @@ public class JobSettingsTests
     static string SliderValue(List<string> screen, string slider) =>
         screen.Single(l => l.Contains("/" + slider + "/Text_Value: ")).Split(": ")[1];
 
-    // Job 9: every settings slider and toggle, saved to the password archive and read back on the next start.
+    // Job 9: every settings slider and toggle, saved to the password archive and read back on the next start. A slider
+    // moves with its handler, so the Set buttons that read their slider (language, resolution, depth of field) take its value.
     [Fact]
     public void SlidersAndTogglesAreSavedAndReadBackOnTheNextStart()
     {
         string dataPath = HostRun.NewDataPath();
         string first = HostRun.Run(dataPath, "frames 200\nclick GUI_OnClick.OnClick_Settings_Options\nframes 5\n"
             + "click GUI_OnSlider.OnSlider_Setting_DrawQuality 4\nclick GUI_OnSlider.OnSlider_Setting_Camera 3\n"
-            + "click GUI_OnSlider.OnSlider_Setting_ColorScheme 2\nclick GUI_OnSlider.OnSlider_Setting_Language 0\nclick GUI_OnSlider.OnSlider_Set_Language\n"
+            + "click GUI_OnSlider.OnSlider_Setting_ColorScheme 2\nclick GUI_OnSlider.OnSlider_Setting_Language 3\nclick GUI_OnSlider.OnSlider_Set_Language\n"
             + "click GUI_OnSlider.OnSlider_Setting_FlickSensitivity 7\nclick GUI_OnSlider.OnSlider_Setting_BallCurl 4\n"
             + "click GUI_OnSlider.OnSlider_Setting_MatchLength 9\nclick GUI_OnSlider.OnSlider_Setting_SpeedModifier 8\n"
             + "click GUI_OnSlider.OnSlider_Setting_PassLength 6\nclick GUI_OnSlider.OnSlider_Setting_AI_ShootingAccuracy 5\n"
@@ -74,6 +76,8 @@ public class JobSettingsTests
             ["GUISlider_FlickSensitivity"] = "0.7", ["GUISlider_BallCurl"] = "0.4", ["GUISlider_MatchLength"] = "0.9", ["GUISlider_SpeedModifier"] = "0.8",
             ["GUISlider_PassLength"] = "0.6", ["GUISlider_AI_ShootingAccuracy"] = "0.5", ["GUISlider_AI_PracticeQuality"] = "40", ["GUISlider_Stadium"] = "0" };
         foreach (var slider in expected) Assert.Equal(slider.Value, SliderValue(screen, slider.Key));
+        Assert.Equal("German", SliderValue(screen, "GUISlider_Language"));
+        Assert.Equal("GERMAN", saved.Element("setting_Language").Value);
         // The toggles were read back: music, off since the first run, is on again after one press; sound effects stay off.
         Assert.Equal("true", saved.Element("setting_Music").Value);
         Assert.Equal("false", saved.Element("setting_SoundFX").Value);
@@ -121,6 +125,78 @@ public class JobSettingsTests
         Assert.Equal("true", saved.Element("setting_Music").Value);
         Assert.Equal("false", saved.Element("setting_SoundFX").Value);
         Assert.Equal("true", saved.Element("tutorial_controls").Value);
+    }
+
+    // The README's example session, run as written up to its first kick, meets a page of the first match's controls
+    // tutorial at each of its Continue presses: the three pages in turn, none pressed early or left over.
+    [Fact]
+    public void ReadmeSessionPressesContinueOnEachTutorialPage()
+    {
+        IEnumerable<string> session = File.ReadLines(Path.Combine(Scene.DataDir, "..", "README.md")).Select(l => l.Trim())
+            .SkipWhile(l => !l.StartsWith("frames 200")).TakeWhile(l => !l.StartsWith("swipe"));
+        string dataPath = HostRun.NewDataPath();
+        string output = HostRun.Run(dataPath, string.Concat(session.Select(l => (l.Contains("OnClick_Continue_Tutorial") ? "mark\nscreen\n" : "") + l + "\n")) + "quit\n");
+        Directory.Delete(dataPath, true);
+
+        string Page(string key) => HostRun.English(key).Replace("<#NEWLINE>", "\\n");
+        List<string> pages = output.Split("? unknown command: mark").Skip(1)
+            .Select(b => HostRun.Screen(b).SingleOrDefault(l => l.StartsWith("Placeholders/Screen_Tutorial_Text: "))?.Split(": ", 2)[1]).ToList();
+        Assert.Empty(HostRun.Exceptions(output));
+        Assert.Equal(3, pages.Count);
+        Assert.StartsWith(Page("S_Tutorial_MatchControls_01"), pages[0]);
+        Assert.Equal(new[] { Page("S_Tutorial_MatchControls_03"), Page("S_Tutorial_MatchControls_04") }, pages.Skip(1));
+    }
+
+    // Camera.main is the match camera chosen with the camera slider (a follow camera, the corner camera, then the low
+    // follow camera again), so what the game takes from the main camera, such as its shake, is that camera's.
+    [Fact]
+    public void ChosenCameraIsTheMainCamera() => HostRun.Fresh(typeof(JobSettingsTests), nameof(CameraSession));
+
+    static void CameraSession()
+    {
+        string dataPath = HostRun.NewDataPath();
+        try
+        {
+            Scene.Start(dataPath);
+            string output = Scene.Run(NewCareer);
+            foreach ((int mode, Camera camera) in new[] { (3, Soccer.Camera_Follow_Overhead), (10, Soccer.Camera_Corner), (0, Soccer.Object_Soccer_Camera) })
+            {
+                output += Scene.Run("click GUI_OnSlider.OnSlider_Setting_Camera " + mode + "\nframes 2\n");
+                Assert.Same(camera, Camera.main);
+                Assert.Same(camera.GetComponent<Camera_Shake>(), Soccer.cameraShake);
+            }
+            Assert.Empty(HostRun.Exceptions(output));
+        }
+        finally
+        {
+            Directory.Delete(dataPath, true);
+        }
+    }
+
+    // The music fades in to its volume (0.1) and plays at it; its track (a blank minute, begun as scene 1 loads at 5 s)
+    // fades out before it ends, and then the next track starts and fades in again.
+    [Fact]
+    public void MusicPlaysAtVolumeAndMovesOnToTheNextTrack() => HostRun.Fresh(typeof(JobSettingsTests), nameof(MusicSession));
+
+    static void MusicSession()
+    {
+        string dataPath = HostRun.NewDataPath();
+        try
+        {
+            Scene.Start(dataPath);
+            float VolumeAfter(int frames)
+            {
+                Scene.Run("frames " + frames + "\n");
+                return Soccer.soccer.audioManager.music.volume;
+            }
+            Assert.Equal(0.1f, VolumeAfter(900), 2);
+            Assert.InRange(VolumeAfter(1020), 0.01f, 0.09f);
+            Assert.Equal(0.1f, VolumeAfter(180), 2);
+        }
+        finally
+        {
+            Directory.Delete(dataPath, true);
+        }
     }
 
     // A settings archive that the game's password does not open is not read: the start falls back to the backup

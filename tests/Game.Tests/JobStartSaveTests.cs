@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Ionic.Zip;
@@ -272,25 +271,11 @@ public class JobStartSaveTests
     // As HostRun.Run, but the host runs the first commands, then 'between' runs while it waits, then the rest.
     static string RunWithBreak(string dataPath, string before, System.Action between, string after)
     {
-        var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
-        start.ArgumentList.Add(typeof(Scene).Assembly.Location);
-        start.ArgumentList.Add("--data-path");
-        start.ArgumentList.Add(dataPath);
-        using (Process p = Process.Start(start))
+        using (var host = new HostRun.Live(dataPath))
         {
-            var error = p.StandardError.ReadToEndAsync();
-            var output = new System.Text.StringBuilder();
-            // An unknown command is echoed back once the ones before it have run.
-            p.StandardInput.Write(before + "sync-point\n");
-            p.StandardInput.Flush();
-            string line;
-            while ((line = p.StandardOutput.ReadLine()) != null && !line.Contains("sync-point")) output.AppendLine(line);
+            string output = host.Do(before);
             between();
-            p.StandardInput.Write(after);
-            p.StandardInput.Close();
-            output.Append(p.StandardOutput.ReadToEnd());
-            p.WaitForExit();
-            return output + error.Result;
+            return output + host.Do(after);
         }
     }
 }

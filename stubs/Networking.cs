@@ -406,23 +406,23 @@ namespace UnityEngine.Networking
 		public string networkAddress { get; set; } = "localhost";
 		public int networkPort { get; set; }
 
+		internal IEnumerable<GameObject> Templates() => spawnPrefabs.Append(playerPrefab).Where(t => t != null);
+
 		// A template's assetId is its name, on the server and on the clients.
-		internal IEnumerable<GameObject> Templates()
+		void RegisterTemplates()
 		{
-			foreach (GameObject t in spawnPrefabs.Append(playerPrefab))
-				if (t != null) t.GetComponent<NetworkIdentity>().assetId = t.name;
-			return spawnPrefabs.Append(playerPrefab).Where(t => t != null);
+			foreach (GameObject t in Templates()) t.GetComponent<NetworkIdentity>().assetId = t.name;
 		}
 
 		public bool StartServer()
 		{
-			Templates();
+			RegisterTemplates();
 			return NetworkServer.Listen(networkPort);
 		}
 
 		public NetworkClient StartClient()
 		{
-			Templates();
+			RegisterTemplates();
 			client = new NetworkClient();
 			NetworkClient.active = true;
 			client.Connect(networkAddress, networkPort);

@@ -140,9 +140,10 @@ namespace UnityEngine.Networking
 				closed = socket.Poll(0, SelectMode.SelectRead) && socket.Available == 0;
 			}
 			catch (SocketException) { closed = true; }
-			while (received.Count >= 6 && received.Count >= 6 + BitConverter.ToInt32(received.GetRange(0, 4).ToArray()))
+			while (received.Count >= 6)
 			{
 				int length = BitConverter.ToInt32(received.GetRange(0, 4).ToArray());
+				if (received.Count < 6 + length) break;
 				short msgType = BitConverter.ToInt16(received.GetRange(4, 2).ToArray());
 				messages.Add(new NetworkMessage { msgType = msgType, reader = new NetworkReader(received.GetRange(6, length).ToArray()) });
 				received.RemoveRange(0, 6 + length);
@@ -274,7 +275,8 @@ namespace UnityEngine.Networking
 
 		static void SendToAll(short msgType, NetworkWriter writer)
 		{
-			foreach (NetworkConnection conn in connections) conn?.Send(msgType, writer.ToArray());
+			byte[] bytes = writer.ToArray();
+			foreach (NetworkConnection conn in connections) conn?.Send(msgType, bytes);
 		}
 
 		// A client's player object: the NetworkManager's player template, made on the server and on the clients.

@@ -8,8 +8,8 @@ using UnityEngine.UI;
 public class Abilities_Manager
 {
 	/// <summary>
-	/// One instance reused for every team morale ability, so both teams' abilityMorale point at the
-	/// same object and a later Add overwrites the earlier team's ability and timer.
+	/// Holds the most recent team morale ability; each Add creates a new instance so each team
+	/// keeps its own ability and timer.
 	/// </summary>
 	public static Abilities tempAbility_Team = new Abilities ();
 	public static int Team_OnFire_PassCombo = 10;
@@ -20,8 +20,8 @@ public class Abilities_Manager
 	public static bool Mascot_TeamOpponent = false;
 	public static int roll;
 	/// <summary>
-	/// One instance reused for every member morale ability; adding to one member changes any other
-	/// member still holding it.
+	/// Holds the most recent member morale ability; each Add creates a new instance so each member
+	/// keeps its own.
 	/// </summary>
 	public static Abilities tempAbility_Member = new Abilities ();
 
@@ -138,10 +138,13 @@ public class Abilities_Manager
 	/// </summary>
 	public static void AddMoraleAbilities (Team team, Football.Special morale, float amount = 0f)
 	{
+		tempAbility_Team = new Abilities ();
 		if (morale == Football.Special.ON_FIRE) {
 			tempAbility_Team.ability = Football.Special.ON_FIRE;
 			tempAbility_Team.match_timer = Soccer.matchCurrent.match_time + 10;
-			Achievement_Manager.CompleteAchievement (AchievementID.ON_FIRE);
+			if (team == Soccer.teamPlayer) {
+				Achievement_Manager.CompleteAchievement (AchievementID.ON_FIRE);
+			}
 		} else if (morale == Football.Special.MORALE_HIGH) {
 			tempAbility_Team.ability = Football.Special.MORALE_HIGH;
 			tempAbility_Team.match_timer = Soccer.matchCurrent.match_time + 10;
@@ -149,8 +152,7 @@ public class Abilities_Manager
 			tempAbility_Team.ability = Football.Special.MORALE_LOW;
 			tempAbility_Team.match_timer = Soccer.matchCurrent.match_time + 10;
 		}
-		// If the value matches no branch, the shared instance keeps its previous ability, which is
-		// then applied again when not NONE.
+		// The new instance is applied only when its ability is not NONE.
 		if (tempAbility_Team.ability != Football.Special.NONE) {
 			tempAbility_Team.initAbility ();
 			team.match_Var.abilityMorale = tempAbility_Team;
@@ -186,6 +188,7 @@ public class Abilities_Manager
 
 	public static void AddMoraleAbilities (Member member, Football.Special morale, float amount = 0f)
 	{
+		tempAbility_Member = new Abilities ();
 		if (morale == Football.Special.ON_FIRE) {
 			tempAbility_Member.ability = Football.Special.ON_FIRE;
 			tempAbility_Member.match_timer = Soccer.matchCurrent.match_time + 10;

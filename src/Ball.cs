@@ -302,7 +302,7 @@ public partial class Ball : MonoBehaviour
                                 Soccer.matchCurrent.playerTeamComeback = true;
                             }
 
-                            if (Soccer.matchCurrent.playersPrevPossession.Count > 0 && Soccer.matchCurrent.playerInPossession == null)
+                            if (Soccer.matchCurrent.playersPrevPossession.Count > 0 && Soccer.matchCurrent.playerInPossession == null && Soccer.matchCurrent.playersPrevPossession[0].team == Soccer.teamPlayer)
                             {
                                 if (Soccer.matchCurrent.playersPrevPossession.Count > 1 && Soccer.matchCurrent.playersPrevPossession[1].team == Soccer.matchCurrent.playersPrevPossession[0].team)
                                 {
@@ -316,7 +316,7 @@ public partial class Ball : MonoBehaviour
                                     Fixtures.storeScorer(Soccer.matchCurrent.playersPrevPossession[0], null, 0, false);
                                 }
                             }
-                            else if (Soccer.matchCurrent.playerInPossession != null)
+                            else if (Soccer.matchCurrent.playerInPossession != null && Soccer.matchCurrent.playerInPossession.team == Soccer.teamPlayer)
                             {
                                 Soccer.matchCurrent.playerInPossession.add_MatchRating(Football.Match_Rating.GOAL);
                                 Fixtures.storeScorer(Soccer.matchCurrent.playerInPossession, null, 0, true);

@@ -55,8 +55,8 @@ public class DayNightCycle : MonoBehaviour {
     
     // Get Sun GameObject
     sun = GameObject.Find("Sun");
-    // A scene object named "Sun" is reused as is, so it must already carry a Light, a Renderer, a
-    // LensFlare and a Halo, or the configuration below fails.
+    // A scene object named "Sun" is reused as is, so it must already carry a Light and a Renderer,
+    // or the configuration below fails. A LensFlare and a Halo are enabled only when present.
     if (sun == null) {
       // Create Sun if it doesn't exist
       sun = GameObject.CreatePrimitive(PrimitiveType.Sphere);
@@ -72,10 +72,10 @@ public class DayNightCycle : MonoBehaviour {
     sunLight.enabled = true;
     sun.GetComponent<Renderer>().material.color = Color.yellow;
     sun_lensFlare = sun.GetComponent<LensFlare>();
-    sun_lensFlare.enabled = true;
+    if (sun_lensFlare != null) sun_lensFlare.enabled = true;
     // Halo has no public component type, so it is fetched by name and enabled through Behaviour.
     sun_Halo = (Behaviour)sun.gameObject.GetComponent("Halo");
-    sun_Halo.enabled = true;
+    if (sun_Halo != null) sun_Halo.enabled = true;
 
     // Get Moon GameObject
     moon = GameObject.Find("Moon");
@@ -97,9 +97,9 @@ public class DayNightCycle : MonoBehaviour {
     moonLight.enabled = true;
     moon.GetComponent<Renderer>().material.color = new Color(0.75f, 0.75f, 0.75f);
     moon_lensFlare = moon.GetComponent<LensFlare>();
-    moon_lensFlare.enabled = true;
+    if (moon_lensFlare != null) moon_lensFlare.enabled = true;
     moon_Halo = (Behaviour)moon.gameObject.GetComponent("Halo");
-    moon_Halo.enabled = true;
+    if (moon_Halo != null) moon_Halo.enabled = true;
   }
 
   /// <summary>

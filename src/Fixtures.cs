@@ -34,7 +34,10 @@ public class Fixtures
 	/// </summary>
 	public static FixtureMatch[][] GenerateFixtures(int teams) 
 	{
-		int rounds = teams - 1;		
+		// An odd count gets one empty slot; the team drawn against it sits out that round.
+		int slots = teams + teams % 2;
+		int bye = slots - teams;
+		int rounds = slots - 1;
 		int matchesPerRound = teams / 2;
 		FixtureMatch[][] firstHalfFixtures = new FixtureMatch[rounds][];
 		for ( int round = 0; round < rounds; round++ )
@@ -44,22 +47,22 @@ public class Fixtures
 
 		for ( int round = 0; round < rounds; round++ )
 		{
-			for ( int match = 0; match < matchesPerRound; match++ )
+			for ( int match = bye; match < slots / 2; match++ )
 			{
-				// All teams but the last rotate through positions 0..teams-2; home and away sit
+				// All slots but the last rotate through positions 0..slots-2; home and away sit
 				// opposite each other on the circle.
-				int home = (round + match) % (teams - 1);
-				int away = (teams - 1 - match + round) % (teams - 1);
+				int home = (round + match) % (slots - 1);
+				int away = (slots - 1 - match + round) % (slots - 1);
 				// Last team stays in the same place while the others
 				// rotate around it.
 				if ( match == 0 )
 				{
-					away = teams - 1;
+					away = slots - 1;
 				}
 				// FixtureMatch is assigned in place through the array element, which works only
 				// for a value type.
-				firstHalfFixtures[round][match].home = home;
-				firstHalfFixtures[round][match].away = away;
+				firstHalfFixtures[round][match - bye].home = home;
+				firstHalfFixtures[round][match - bye].away = away;
 			}
 		}
 
@@ -72,7 +75,7 @@ public class Fixtures
 		int evenindex = 0;
 		// Interleaves rounds from the first and second half of the rotation (0, n/2, 1, n/2+1,
 		// ...), so consecutive rounds differ more. For 6 teams: 0,3,1,4,2.
-		int oddindex = teams / 2;
+		int oddindex = slots / 2;
 
 		for ( int i = 0; i < firstHalfFixtures.Length; i++ )
 		{
@@ -175,7 +178,7 @@ public class Fixtures
 				
 				// Team matchups loop
 				int weeknum = 0;
-				int rounds = tempTeamList.Count - 1;		
+				int rounds = fixtureArray.Length;
 				int matchesPerRound = tempTeamList.Count / 2;
 				int ftest = 0;
 				for ( int round = 0; round < rounds; round++ )

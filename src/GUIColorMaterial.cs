@@ -42,16 +42,26 @@ public class GUIColorMaterial : MonoBehaviour {
 	
 		// Only the first enabled flag applies, in this order; a later flag is ignored while an
 		// earlier one is set.
-		if(use_ColorPrimary == true && color != Game_GlobalVar.ColorPrimary) {
-			color = Game_GlobalVar.ColorPrimary;
-		}else if(use_ColorSecondary == true && color != Game_GlobalVar.ColorSecondary) {
-			color = Game_GlobalVar.ColorSecondary;
-		}else if(use_ColorTertiary == true && color != Game_GlobalVar.ColorTertiary) {
-			color = Game_GlobalVar.ColorTertiary;
-		}else if(use_ColorQuaternary == true && color != Game_GlobalVar.ColorQuaternary) {
-			color = Game_GlobalVar.ColorQuaternary;
-		}else if(use_ColorQuinary == true && color != Game_GlobalVar.ColorQuinary) {
-			color = Game_GlobalVar.ColorQuinary;
+		if(use_ColorPrimary == true) {
+			if(color != Game_GlobalVar.ColorPrimary) {
+				color = Game_GlobalVar.ColorPrimary;
+			}
+		}else if(use_ColorSecondary == true) {
+			if(color != Game_GlobalVar.ColorSecondary) {
+				color = Game_GlobalVar.ColorSecondary;
+			}
+		}else if(use_ColorTertiary == true) {
+			if(color != Game_GlobalVar.ColorTertiary) {
+				color = Game_GlobalVar.ColorTertiary;
+			}
+		}else if(use_ColorQuaternary == true) {
+			if(color != Game_GlobalVar.ColorQuaternary) {
+				color = Game_GlobalVar.ColorQuaternary;
+			}
+		}else if(use_ColorQuinary == true) {
+			if(color != Game_GlobalVar.ColorQuinary) {
+				color = Game_GlobalVar.ColorQuinary;
+			}
 		}else if (use_HomeTeam_Color == true) {
 			if (Soccer.matchCurrent != null) {
 				// Without a current match the home team options fall back to the color set at

@@ -75,6 +75,7 @@ public partial class GUIMove_Script : MonoBehaviour {
 
 			// Snaps the panel off-screen at once so it is not seen centred before the first move.
 			parent.rectTransform.anchoredPosition3D = pos01_start;
+			pos = pos01_start;
 		}
 
 		// Rows keep their own y so several stacked rows slide in without collapsing onto one line.
@@ -115,10 +116,10 @@ public partial class GUIMove_Script : MonoBehaviour {
 	{
 		if(isMoving)
 		{
-			// Until a delayed move begins, the panel is held at its start position.
+			// Until a delayed move begins, the panel is held at the position the move starts from.
 			if(pos01_time_start > Time.fixedTime)
 			{
-				pos = pos01_start;
+				pos = moveDirection ? pos01_start : pos01_end;
 				currentSide = screenSide;
 			}
 
@@ -183,7 +184,7 @@ public partial class GUIMove_Script : MonoBehaviour {
 				}
 			}
 		}		
-		else if(Time.fixedTime > pos01_time_end && pos != pos01_end)
+		else if(pos01_time_end > 0 && Time.fixedTime > pos01_time_end && pos != pos01_end)
 		{
 			pos = pos01_end;
 		}

@@ -50,6 +50,12 @@ public class GUIText_Script : MonoBehaviour {
 		fontResizeTextMaxSize_Init = gText.resizeTextMaxSize;
 	}
 
+	// Deactivation stops the refresh coroutine mid-wait, so allow a new one on re-enable.
+	void OnEnable()
+	{
+		canUpdate = true;
+	}
+
 	
 	// Update is called once per frame
     void Update() 

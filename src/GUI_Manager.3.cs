@@ -574,8 +574,8 @@ public partial class GUI_Manager : MonoBehaviour
 		{
 			weekFixture = Soccer.saveData.weekNum;
 			// Puts the scroll bar on the current week, the inverse of the listener's mapping. With
-			// 38 steps, week 1 gives value 1 and week 20 gives 1 - 19/38 = 0.5.
-			gui_Screen_Fixtures_scrollBar.value = (1f - ((weekFixture - 1) * (1f / gui_Screen_Fixtures_scrollBar.numberOfSteps)));
+			// 38 steps the bar snaps to multiples of 1/37, so week 1 gives value 1 and week 20 gives 1 - 19/37.
+			gui_Screen_Fixtures_scrollBar.value = (1f - ((weekFixture - 1) * (1f / (gui_Screen_Fixtures_scrollBar.numberOfSteps - 1))));
 		}
 		else
 		{

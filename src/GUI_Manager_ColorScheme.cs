@@ -13,7 +13,7 @@ if(action == g_ColorScheme.WHITE)
 {
 // The third argument is 0f for WHITE, SPORT_NO_BKG_INVERSE, PRO, COLORFUL and TEAM_TRANSPARENT.
 // Every other scheme passes 1f.
-setColorScheme(Game_GlobalVar.ColorPrimary_White,Game_GlobalVar.ColorPrimary_White,0f);
+setColorScheme(Game_GlobalVar.ColorPrimary_White,Game_GlobalVar.ColorSecondary_White,0f);
 }
 else if(action == g_ColorScheme.DARK)
 {

@@ -15,6 +15,8 @@ public class Game : MonoBehaviour
 
     public Game_Settings gameSettings;
 
+    private bool started;
+
     /// <summary>
     /// Records the initial and reference resolutions in Awake, so they are set before any Start
     /// reads them.
@@ -53,6 +55,16 @@ public class Game : MonoBehaviour
         Game_GlobalVar.FontSecondary_Default = Game_GlobalVar.FontSecondary_Blocky = Game_GlobalVar.FontSecondary_Passy = Game_GlobalVar.FontSecondary_Sporty = Game_GlobalVar.FontSecondary_Pro = Game_GlobalVar.FontSecondary_Japan = Game_GlobalVar.FontSecondary_Pastel = Game_GlobalVar.font;
 
         Game_NotificationsManager.Notifications.AddListener(OnNotification);
+        started = true;
+    }
+
+    private void OnEnable()
+    {
+        // Start subscribes the first time; later enables subscribe here again.
+        if (started)
+        {
+            Game_NotificationsManager.Notifications.AddListener(OnNotification);
+        }
     }
 
     void Update()
@@ -96,8 +108,8 @@ public class Game : MonoBehaviour
 
     private void OnDisable()
     {
-        // ClearListeners removes every listener on the shared notifications, not only this one.
-        Game_NotificationsManager.Notifications.ClearListeners();
+        // Removes only this listener from the shared notifications.
+        Game_NotificationsManager.Notifications.RemoveListener(OnNotification);
     }
 
     public void OnNotification(Game_State state, int Param = 0)

@@ -23,6 +23,11 @@ public class Game_NotificationsManager : MonoBehaviour {
 		Listeners.Add (Listener);
 	}
 	
+	public void RemoveListener( ListenerDelegate Listener )
+	{
+		Listeners.Remove (Listener);
+	}
+	
 	public void PostNotification( Football.Game_State state, int Param = 0 )
 	{
 		// Count is re-read on each pass, so listeners added inside a callback still run in the

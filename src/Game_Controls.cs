@@ -141,6 +141,7 @@ public partial class Game_Controls : MonoBehaviour
         if (gestureSwipe.touches.Count > 0)
         {
             // this finds the touch with the highest deviation
+            float greatest_raw = 0f;
             for (int i = 0; i < gestureSwipe.touches.Count; i++)
             {
                 // Measures each sampled point's perpendicular distance from the straight line
@@ -150,8 +151,9 @@ public partial class Game_Controls : MonoBehaviour
                 Ray likeLine = new Ray(likeLine_point, test_vector);
                 float d = (Vector3.Cross(likeLine.direction, gestureSwipe.touches[i] - likeLine.origin)).magnitude;
 
-                if (Mathf.Abs(d) > Mathf.Abs(gestureSwipe.greatest_deviation))
+                if (Mathf.Abs(d) > greatest_raw)
                 {
+                    greatest_raw = Mathf.Abs(d);
                     // The sign of the cross product gives the side of the line. It is flipped when
                     // the point lies below the start, so left or right curl keeps a consistent
                     // sign whichever way the swipe runs.

@@ -135,7 +135,7 @@ public class History {
 			} else {
 				XmlSerializer serializer = new XmlSerializer (typeof (List <History>));
 				MemoryStream memoryStream = new MemoryStream ();
-				Game_GlobalFunc.Extract (memoryStream, Game_GlobalVar.saveFile, saveFile, loadPath);
+				Game_GlobalFunc.Extract (memoryStream, Game_GlobalVar.saveFile, usingBackup ? saveFile_backup : saveFile, loadPath);
 				memoryStream.Seek (0, SeekOrigin.Begin);
 				List <History> saveFromFile = (serializer.Deserialize (memoryStream) as List <History>);
 				memoryStream.Close ();

@@ -91,6 +91,7 @@ public class MP_Manager : MonoBehaviour
         }
 
         MP_Manager.clientReceivedBroadcast = false;
+        MP_Manager.mpManager.playerIndex = 0;
         MP_NetworkManagerHUD.StartClient();
     }
 

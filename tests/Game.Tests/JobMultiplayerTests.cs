@@ -71,7 +71,8 @@ public class JobMultiplayerTests
 
     // Two players: this process hosts, a host/ program of its own joins. The joiner hears the host's broadcast and
     // connects; its club, members and ready reach the host, which shows the club and kicks off; the joiner's swipe kicks
-    // the host's ball; the host's clock and score reach the joiner's scoreboard; MP Quit takes each side back to practice.
+    // the host's ball; the host's clock and score reach the joiner's scoreboard; MP Quit takes each side back to practice,
+    // and a second friendly in the same session gets ready again.
     [Fact]
     public void HostAndJoin_PlayAFriendlyBetweenTwoPrograms() => Fresh(nameof(FriendlySession));
 
@@ -123,6 +124,16 @@ public class JobMultiplayerTests
                     Assert.Contains("Placeholders/Score_TeamAway_text: " + HostRun.English("S_Practice"), quit);
                     Run("frames 5\nclick GUI_OnClick.OnClick_MP_Quit\nframes 3\n");
                     Assert.Equal(Football.Game_State.PRACTICE, Soccer.State);
+
+                    // A second friendly in the same session: the joiner's members and ready reach the host again.
+                    Client("click GUI_OnClick.OnClick_MP_Join\nframes 5");
+                    Run("click GUI_OnClick.OnClick_MP_Host\nframes 40\n");
+                    for (int i = 0; i < 6; i++)
+                    {
+                        Client("frames 10");
+                        Run("frames 10\n");
+                    }
+                    Assert.True(Soccer.match_MP.IsReady_Server && Soccer.match_MP.IsReady_Client);
                 }
             });
             Assert.Empty(HostRun.Exceptions(output));

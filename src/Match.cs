@@ -168,8 +168,8 @@ public class Match
         }
 
         // While nobody has the ball, both teams collect the same no-possession time in match
-        // minutes. While the ball is dead or the game is paused, the last delta is added again.
-        if (Soccer.matchCurrent.playerInPossession == null)
+        // minutes. While the ball is dead or the game is paused, nothing is added.
+        if (Soccer.matchCurrent.playerInPossession == null && this.ballInPlay && !Game_GlobalVar.gamePaused)
         {
             Soccer.matchCurrent.awayTeam.match_Var.timeNoPossession += this.match_time_delta;
             Soccer.matchCurrent.homeTeam.match_Var.timeNoPossession += this.match_time_delta;

@@ -1746,13 +1746,13 @@ public partial class Player : MonoBehaviour {
 			}
 			
 			if(Soccer.matchCurrent.teamInPossession == Soccer.teamOpponent && team.match_Var.pitchHalf == Pitch_Half.UP && match_Var.pos_ball_kicked.z > Soccer.ballPos_init.z) {
-				if(transform.position.z > Soccer.teamPlayer.match_Var.lastManPosition_BallKicked && Soccer.teamPlayer.match_Var.lastManPosition_BallKicked > Soccer.teamOpponent.match_Var.lastManPosition) {
+				if(transform.position.z > Soccer.teamPlayer.match_Var.lastManPosition_BallKicked && Soccer.teamPlayer.match_Var.lastManPosition_BallKicked > Soccer.teamPlayer.match_Var.lastManPosition) {
 					if(transform.position.z > Soccer.teamPlayer.match_Var.lastManPosition) { match_Var.isOffside = true; return; }
 				}
 			}
 			
 			if(Soccer.matchCurrent.teamInPossession == Soccer.teamOpponent && team.match_Var.pitchHalf == Pitch_Half.DOWN && match_Var.pos_ball_kicked.z < Soccer.ballPos_init.z) {
-				if(transform.position.z < Soccer.teamPlayer.match_Var.lastManPosition_BallKicked && Soccer.teamPlayer.match_Var.lastManPosition_BallKicked < Soccer.teamOpponent.match_Var.lastManPosition) {
+				if(transform.position.z < Soccer.teamPlayer.match_Var.lastManPosition_BallKicked && Soccer.teamPlayer.match_Var.lastManPosition_BallKicked < Soccer.teamPlayer.match_Var.lastManPosition) {
 					if(transform.position.z < Soccer.teamPlayer.match_Var.lastManPosition) { match_Var.isOffside = true; return; }
 				}
 			}
@@ -1762,7 +1762,7 @@ public partial class Player : MonoBehaviour {
 			}
 			
 			if(team.match_Var.pitchHalf == Pitch_Half.DOWN) {
-				if(transform.position.z < Soccer.teamOpponent.match_Var.lastManPosition) { match_Var.isOffside = true; return; }
+				if(transform.position.z < Soccer.teamPlayer.match_Var.lastManPosition) { match_Var.isOffside = true; return; }
 			} 
 		}
 	}

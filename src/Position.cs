@@ -147,7 +147,7 @@ public class Position {
 				var positionListSerializer = new XmlSerializer (typeof(List<Position>));
 
 				var stream = new MemoryStream ();
-				Game_GlobalFunc.Extract (stream, Game_GlobalVar.saveFile, saveFile, loadPath);
+				Game_GlobalFunc.Extract (stream, Game_GlobalVar.saveFile, (Game_GlobalVar.compressSaveSingleFile && usingBackup) ? saveFile_backup : saveFile, loadPath);
 
 				// Extract leaves the position after the written data, so rewind before
 				// deserializing.

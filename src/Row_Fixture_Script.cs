@@ -77,11 +77,15 @@ public class Row_Fixture_Script : MonoBehaviour
 			row.color = Game_GlobalVar.ColorHighlight;
 		}
 		
-		// Update stops running once the object is inactive, so this line never shows the row
-		// again.
-		if (row.isActiveAndEnabled != visible)
+		// The row object itself stays active so Update keeps running; only its image and
+		// children are hidden or shown.
+		if (row.enabled != visible)
 		{
-			row.gameObject.SetActive(visible);
+			row.enabled = visible;
+			foreach (Transform child in row.transform)
+			{
+				child.gameObject.SetActive(visible);
+			}
 		}
 	}
 }

@@ -364,7 +364,7 @@ namespace UnityEngine
 		public bool isDone => loaded;
 	}
 
-	public class Transform : Component
+	public class Transform : Component, IEnumerable
 	{
 		internal Vector3 lp;
 		internal Quaternion lr = Quaternion.identity;
@@ -373,6 +373,8 @@ namespace UnityEngine
 		internal readonly List<Transform> children = new List<Transform>();
 
 		public Transform parent { get => par; set => SetParent(value, true); }
+		// The children, as foreach over a transform gives them.
+		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
 		public void SetParent(Transform parent, bool worldPositionStays)
 		{

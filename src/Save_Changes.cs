@@ -126,9 +126,9 @@ public class Save_Changes {
         XmlSerializer serializer = new XmlSerializer(typeof(List<Save_Changes>));
         List<Save_Changes> loadData = new List<Save_Changes>();
         using ( MemoryStream memStream = new MemoryStream() ) {
-          // The archive entry name is always saveFile, even when loadPath is the backup, so in
-          // compressed mode the backup path still reads the main entry.
-          Game_GlobalFunc.Extract(memStream,Game_GlobalVar.saveFile,saveFile,loadPath);
+          // In single-file mode the backup path reads the backup entry; otherwise the entry name is
+          // saveFile, since the backup file is a whole copy of the main one.
+          Game_GlobalFunc.Extract(memStream,Game_GlobalVar.saveFile,(Game_GlobalVar.compressSaveSingleFile && usingBackup) ? saveFile_backup : saveFile,loadPath);
           memStream.Seek(0, 0);
           loadData = serializer.Deserialize(memStream) as List<Save_Changes>;
         }

@@ -31,8 +31,8 @@ public class Save_EditClubName {
       }
     }
     
-    // An empty list is not written, so the old file stays in place when the last edit is removed.
-    if ( Soccer.edit_ClubNameList.Count > 0 ) {
+    // An empty list is written too, so removing the last edit clears the old file.
+    if ( Soccer.edit_ClubNameList != null ) {
       Debug_Log.Out( "Save_EditClubName.Save: path = "+savePath, 3 );
       XmlSerializer serializer = new XmlSerializer(typeof(List<Save_EditClubName>));
       System.Text.Encoding encoding = System.Text.Encoding.GetEncoding ("UTF-8");

@@ -52,8 +52,11 @@ public class ShapeDashed_Script : MonoBehaviour {
 				// Clear
 				if (shapes.Count > 0)
 				{
-					// Clear drops the references only. Earlier instances remain as children of
-					// this object.
+					// Earlier instances are destroyed before the references are dropped.
+					for (int a = 0; a < shapes.Count; a++)
+					{
+						if (shapes[a] != null) { Destroy(shapes[a].gameObject); }
+					}
 					shapes.Clear();
 				}
 

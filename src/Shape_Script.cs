@@ -220,9 +220,8 @@ public class Shape_Script : MonoBehaviour
 	// We set the default color01 = color02, this initial kick-off the setting of the colors
 	public void setColor(Color color01, Color color02, string ID = "")
 	{
-		// The gradient is rebuilt only when a colour differs or ID is "START", so an alpha change
-		// with the same colours is not applied.
-		if (ID == "START" || (Game_GlobalFunc.ColorsAreSame(this.color01, color01, true) == false || Game_GlobalFunc.ColorsAreSame(this.color02, color02, true) == false))
+		// The gradient is rebuilt only when a colour or the alpha differs or ID is "START".
+		if (ID == "START" || gradient.alphaKeys[0].alpha != alpha || (Game_GlobalFunc.ColorsAreSame(this.color01, color01, true) == false || Game_GlobalFunc.ColorsAreSame(this.color02, color02, true) == false))
 		{
 			this.color01				= color01;
 			this.color02				= color02;

@@ -113,7 +113,8 @@ namespace UnityEngine
 
 	public sealed class Gradient
 	{
-		public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys) { }
+		public GradientAlphaKey[] alphaKeys { get; private set; } = { new GradientAlphaKey(1f, 0f), new GradientAlphaKey(1f, 1f) };
+		public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys) { this.alphaKeys = alphaKeys; }
 	}
 
 	public struct GradientColorKey

@@ -26,7 +26,7 @@ public class Strings
 				for (int i = 0; i < lineArray.Length; i++)
 				{
 					//Split the parameter
-					parameterArray = lineArray[i].Trim().Split("\t"[0]);
+					parameterArray = lineArray[i].Trim(' ', '\r', '\n').Split("\t"[0]);
 
 					if (parameterArray[0] != string.Empty)
 					{

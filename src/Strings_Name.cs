@@ -23,7 +23,7 @@ public class Strings_Name
 					//Split the parameter
 					parameterArray = lineArray[i].Trim().Split(","[0]);
 
-					if (parameterArray[0] != string.Empty)
+					if (parameterArray[0] != string.Empty && parameterArray.Length > 1 && !playerNames.ContainsKey(parameterArray[0]))
 					{
 						playerNames.Add(parameterArray[0], parameterArray[1]);
 					}

@@ -170,7 +170,7 @@ public class Tactic
 				MemoryStream stream = new MemoryStream (); 
 				// The archive entry is extracted into memory and then rewound, so Deserialize
 				// reads from the start.
-				Game_GlobalFunc.Extract (stream, Game_GlobalVar.saveFile, saveFile, loadPath);
+				Game_GlobalFunc.Extract (stream, Game_GlobalVar.saveFile, (usingBackup ? saveFile_backup : saveFile), loadPath);
 				stream.Seek (0, SeekOrigin.Begin);
 				// The "as" cast gives null if the XML root holds some other type.
 				List<Tactic> data = (serializer.Deserialize (stream) as List<Tactic>);

@@ -231,7 +231,7 @@ public partial class Tactics_Screen_Pos_Shirt_Script : MonoBehaviour
 
 						if (this.update)
 						{
-							if (this.member.team != null)
+							if (this.member != null && this.member.team != null)
 							{
 								this.team = Team.findTeam (this.member.team, false, string.Empty);
 
@@ -258,7 +258,7 @@ public partial class Tactics_Screen_Pos_Shirt_Script : MonoBehaviour
 				}
 			}
 
-			if (this.member.team == null)
+			if (this.member == null || this.member.team == null)
 			{
 				visible = false;
 			}

@@ -3071,7 +3071,7 @@ public class Team
 	{
 		int tempNum = 0;
 		
-		for(int i = 0; i < match_Var.players.Length - 1; i++)
+		for(int i = 0; i < match_Var.players.Length; i++)
 		{
 			if(match_Var.players[i].match_Var.onPitch)
 			{

@@ -115,8 +115,8 @@ public partial class Tutorial_Hand_Script : MonoBehaviour {
 					// Initialize marker
 					gMarker.gameObject.SetActive (true);
 					gMarker.transform.position = gImage_01.transform.position + gMarker_offset;
-				} else {
-					// Reached also when gMarker is null, which then throws; a marker is only shown
+				} else if (gMarker != null) {
+					// Reached only with a marker assigned; a marker is only shown
 					// with trail or pulse on.
 					gMarker.gameObject.SetActive (false);
 				}
@@ -142,7 +142,7 @@ public partial class Tutorial_Hand_Script : MonoBehaviour {
 					gMarker_trail_rend.enabled = false;
 					gMarker.gameObject.SetActive (false);	// Disable marker
 				}
-			} else if (gMarker != null && gMarker_trail == true || gMarker_pulse == true) {
+			} else if (gMarker != null && (gMarker_trail == true || gMarker_pulse == true)) {
 				if (gMarker_trail_rend.enabled == false) {
 					gMarker.gameObject.SetActive (true);
 					gMarker_trail_rend.Clear ();
@@ -157,12 +157,12 @@ public partial class Tutorial_Hand_Script : MonoBehaviour {
 				if (Time.fixedTime <= move_timer_end) {
 					pos = Game_GlobalFunc.move(move_start.transform.position, move_end.transform.position, move_timer_start, move_timer_end);
 
-					if (gMarker_trail_rend.enabled == false) {
+					if (gMarker_trail_rend != null && gMarker_trail_rend.enabled == false) {
 						gMarker_trail_rend.Clear ();
 						gMarker_trail_rend.enabled = true;
 					}
 				} else {	// Make stuff go back to beginning
-					if (gMarker_trail_rend.enabled == true) {
+					if (gMarker_trail_rend != null && gMarker_trail_rend.enabled == true) {
 						gMarker_trail_rend.Clear ();
 						gMarker_trail_rend.enabled = false;
 					}
@@ -219,7 +219,7 @@ public partial class Tutorial_Hand_Script : MonoBehaviour {
 			}
 
 			// Double tap
-			if (gImage_02 != null) {
+			if (gImage_01 != null && gImage_02 != null) {
 				// Swaps the two images every 0.5 s of frame time to suggest a tap; the timer keeps
 				// its overshoot only up to the swap, since it is reset to zero.
 				if (tap_timer >= 0.5f) {
@@ -238,19 +238,25 @@ public partial class Tutorial_Hand_Script : MonoBehaviour {
 			}
 		}
 		else if (state == g_TutorialState.PAUSED) {
-			// Hiding runs once, on the first paused frame that still shows an image; gImage_01,
-			// gMarker and its trail must be set here.
-			if (gImage_01.enabled || (gImage_02 != null && gImage_02.enabled)) {
+			// Hiding runs once, on the first paused frame that still shows an image; unset
+			// images, marker and trail are skipped.
+			if ((gImage_01 != null && gImage_01.enabled) || (gImage_02 != null && gImage_02.enabled)) {
 				// Disable all images
-				gImage_01.enabled = false;
+				if (gImage_01 != null) {
+					gImage_01.enabled = false;
+				}
 
 				if (gImage_02 != null) {
 					gImage_02.enabled = false;
 				}
 
-				gMarker_trail_rend.Clear ();
-				gMarker_trail_rend.enabled = false;
-				gMarker.gameObject.SetActive (false);
+				if (gMarker_trail_rend != null) {
+					gMarker_trail_rend.Clear ();
+					gMarker_trail_rend.enabled = false;
+				}
+				if (gMarker != null) {
+					gMarker.gameObject.SetActive (false);
+				}
 			}
 
 			if (gMarker_pulse_script != null) {

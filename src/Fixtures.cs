@@ -29,8 +29,8 @@ public class Fixtures
     private static FixtureMatch[][] fixtureArray;
 
 	/// <summary>
-	/// Circle-method round robin for an even team count: teams-1 rounds of teams/2 matches. For 4
-	/// teams: 3 rounds of 2. An odd count leaves one team out of every round.
+	/// Circle-method round robin: teams-1 rounds of teams/2 matches for an even count. For 4
+	/// teams: 3 rounds of 2. An odd count has teams rounds, with one team out of each.
 	/// </summary>
 	public static FixtureMatch[][] GenerateFixtures(int teams) 
 	{

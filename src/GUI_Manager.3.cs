@@ -564,9 +564,8 @@ public partial class GUI_Manager : MonoBehaviour
 			gui_Screen_Fixtures.gameObject.SetActive(true);
 			Game_GlobalFunc.SetActive(gui_Screen_Fixtures_scrollBar.gameObject, true);
 			// A double round robin has each team play every other team twice, so there are
-			// (numTeams - 1) * 2 weeks. For 20 teams that is 38. The listener uses the same count,
-			// so both must change together.
-			gui_Screen_Fixtures_scrollBar.numberOfSteps = Soccer.currentLeague.numTeams * 2 - 2; // Should equal the number of weeks!
+			// (numTeams - 1) * 2 weeks. For 20 teams that is 38. The listener uses the same count.
+			gui_Screen_Fixtures_scrollBar.numberOfSteps = League.NumberOfWeeks(); // Should equal the number of weeks!
 		}
 		// weekNum 0 means "show the current week" and resets the slider. Any other value comes
 		// from the slider and leaves it where it is.
@@ -639,8 +638,8 @@ public partial class GUI_Manager : MonoBehaviour
 		// Maps the slider back to a week: value 1 is week 1, value 0 is the last week. With 20
 		// teams there are 38 steps, so value 0.5 gives (0.5 * 38) + 1 = 20. The cast truncates
 		// toward zero, and the clamp keeps value 0 from giving week 39.
-		int week = (int)((1f - value) * ((Soccer.currentLeague.numTeams * 2) - 2) + 1f);
-		week = Mathf.Clamp(week, 1, (Soccer.currentLeague.numTeams * 2) - 2);
+		int week = (int)((1f - value) * League.NumberOfWeeks() + 1f);
+		week = Mathf.Clamp(week, 1, League.NumberOfWeeks());
 		// Only redraws when the week really changes, so dragging within one step does not rebuild
 		// the rows on every callback.
 		if (week != weekFixture)

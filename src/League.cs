@@ -1121,9 +1121,10 @@ public class League
     {
         League league = findLeague(Soccer.saveData.playerTeam);
 
-        // This is a double round-robin of (n - 1) * 2 weeks, for example 20 teams give 38 weeks.
-        // It throws if the player's team is in no league.
-        int value = (league.teams.Count - 1) * 2;
+        // This is a double round-robin of (n - 1) * 2 weeks, for example 20 teams give 38 weeks;
+        // an odd count has a bye round more in each half. It throws if the player's team is in no
+        // league.
+        int value = (league.teams.Count - 1 + league.teams.Count % 2) * 2;
         return value;
     }
 

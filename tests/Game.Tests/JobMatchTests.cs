@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using UnityEngine;
 using Xunit;
 
 // Practice before a match and the match itself, played through the host as a player does: a new
@@ -97,5 +98,71 @@ public class JobMatchTests
         Assert.Empty(HostRun.Exceptions(output));
         Assert.False(Sprint(screens[0]));
         Assert.True(Sprint(screens[1]));
+    }
+    // The match's rules on a live match, just after kick-off: offside, the ON_FIRE morale of a pass combo, and an own goal.
+    [Fact]
+    public void MatchRules_OffsideOnFireAndOwnGoal() => HostRun.Fresh(typeof(JobMatchTests), nameof(MatchRulesSession));
+
+    static void MatchRulesSession()
+    {
+        string dataPath = HostRun.NewDataPath();
+        try
+        {
+            Scene.Start(dataPath);
+            string output = Scene.Run(NewCareer + "click GUI_OnClick.OnClick_Match\nframes 10\nclick GUI_OnClick.OnClick_PlayMatch\n" +
+                string.Concat(Enumerable.Repeat("frames 30\nclick GUI_OnClick.OnClick_Continue_Tutorial\n", 4)) + "frames 30\nswipe 540 500 560 1300 0.2\nframes 5\n");
+            Assert.Equal(Football.Game_State.IN_PROGRESS, Soccer.State);
+            Match match = Soccer.matchCurrent;
+            Team player = Soccer.teamPlayer, opponent = Soccer.teamOpponent;
+
+            // An opponent attacking down the pitch, ahead of the ball but not past the player's last defender, is onside;
+            // past him, he is offside.
+            player.match_Var.pitchHalf = Football.Pitch_Half.UP;
+            opponent.match_Var.pitchHalf = Football.Pitch_Half.DOWN;
+            Player holder = opponent.match_Var.players[9], runner = opponent.match_Var.players[10];
+            match.teamInPossession = opponent;
+            match.playerInPossession = holder;
+            match.playersPrevPossession.Clear();
+            holder.transform.position = Soccer.ball.transform.position = new Vector3(0f, 0f, -5f);
+            player.match_Var.lastManPosition = -20f;
+            opponent.match_Var.lastManPosition = 20f;
+            runner.transform.position = new Vector3(5f, 0f, -10f);
+            runner.checkOnside();
+            Assert.False(runner.match_Var.isOffside);
+            runner.transform.position = new Vector3(5f, 0f, -25f);
+            runner.checkOnside();
+            Assert.True(runner.match_Var.isOffside);
+
+            // The opponent's pass combo sets the opponent on fire, not the player's ON_FIRE achievement; the player's own
+            // combo then gives his team an ability of its own and completes it.
+            AchievementData onFire = Achievement_Manager.achievementListData[Achievement_Manager.findAchievementDataIndex(AchievementID.ON_FIRE)];
+            opponent.match_Var.passCombo = Abilities_Manager.Team_OnFire_PassCombo;
+            Abilities_Manager.Check_Team_OnFire(opponent);
+            Abilities opponentFire = opponent.match_Var.abilityMorale;
+            Assert.Equal(Football.Special.ON_FIRE, opponentFire.ability);
+            Assert.False(onFire.complete);
+            player.match_Var.passCombo = Abilities_Manager.Team_OnFire_PassCombo;
+            Abilities_Manager.Check_Team_OnFire(player);
+            Assert.NotSame(opponentFire, player.match_Var.abilityMorale);
+            Assert.Same(opponentFire, opponent.match_Var.abilityMorale);
+            Assert.True(onFire.complete);
+
+            // The ball, last touched by an opponent, crosses into the net that the player's team attacks: the goal is the
+            // player's, and no one on either side is rated for scoring it.
+            player.match_Var.pitchHalf = Football.Pitch_Half.DOWN;
+            opponent.match_Var.pitchHalf = Football.Pitch_Half.UP;
+            int score = match.score_teamPlayer;
+            match.playerInPossession = null;
+            match.playersPrevPossession.Insert(0, holder);
+            Soccer.ball.resetBallPosAndRot(Soccer.goalUp_Net.bounds.center.x, Soccer.goalUp_Net.bounds.center.z);
+            output += Scene.Run("frames 1\n");
+            Assert.Equal(score + 1, match.score_teamPlayer);
+            Assert.Equal(0, opponent.match_Var.goalTotal + player.match_Var.goalTotal);
+            Assert.Empty(HostRun.Exceptions(output));
+        }
+        finally
+        {
+            Directory.Delete(dataPath, true);
+        }
     }
 }

@@ -33,7 +33,7 @@ public partial class GUI_Manager : MonoBehaviour
     }
 
     /// <summary>
-    /// Fills the scene references of GUI_Manager.1.cs. It must run before Soccer's BEGIN_END
+    /// Fills the scene references of GUI_Manager_SceneReferences.cs. It must run before Soccer's BEGIN_END
     /// (screens_Off/bars_Off) deactivates the screens, as GameObject.Find misses inactive objects,
     /// and before Tutorial_Manager.Start, which reads the tutorial screens.
     /// </summary>

@@ -7,8 +7,8 @@ using Ionic.Zip;
 using Xunit;
 
 /// <summary>
-/// Issue 9, jobs 7 (the screens of a career: fixtures, results, table, squad, ratings and substitutions, player,
-/// tactics, club, history, achievements, credits, back) and 8 (transfers: list, sort, buy, sell, weekly refresh),
+/// The screens of a career (fixtures, results, table, squad, ratings and substitutions, player, tactics, club,
+/// history, achievements, credits, back) and transfers (list, sort, buy, sell, weekly refresh),
 /// played through the host as a player would.
 /// </summary>
 public class JobScreensTests

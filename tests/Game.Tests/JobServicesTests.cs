@@ -7,7 +7,7 @@ using Ionic.Zip;
 using UnityEngine;
 using Xunit;
 
-// Issue 9, jobs 12-18: club names, shop, ads, analytics, rate-app and share links, notifications.
+// Club names, shop, ads, analytics, rate-app and share links, notifications.
 // Played through the host where the job runs in the scene; in-process only where no scene is needed.
 public class JobServicesTests
 {

@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 9 jobs: the settings screen and its archive (Keep/SAVE_SETTINGS.sav), the tutorials, cameras, day/night and audio.
+/// The settings screen and its archive (Keep/SAVE_SETTINGS.sav), the tutorials, cameras, day/night and audio.
 /// </summary>
 public class JobSettingsTests
 {

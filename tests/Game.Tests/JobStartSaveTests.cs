@@ -5,7 +5,7 @@ using Ionic.Zip;
 using Xunit;
 
 /// <summary>
-/// Issue 9, jobs 1 (start-up), 2 (choose a club) and 11 (save, load, backup, restore, restart, pause and quit),
+/// Start-up, choosing a club, and save, load, backup, restore, restart, pause and quit,
 /// played through the host as a player would.
 /// </summary>
 public class JobStartSaveTests

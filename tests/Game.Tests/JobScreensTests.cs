@@ -67,7 +67,7 @@ public class JobScreensTests
     static List<string> Values(string xml, string element) =>
         Regex.Matches(xml, "<" + element + ">([^<]*)</" + element + ">").Select(m => m.Groups[1].Value).ToList();
 
-    // Job 7: after a new career every screen opens with its own texts: fixtures and results by week, tactics with a
+    // After a new career every screen opens with its own texts: fixtures and results by week, tactics with a
     // formation choice (saved), club finances counting up to the cash, history, achievements, credits, and the
     // league table with one row per club.
     [Fact]
@@ -96,7 +96,7 @@ public class JobScreensTests
         Assert.Contains(At(output, "Screen_Squad_Title"), clubs);
     }
 
-    // Job 8: the list sorted by value (dearest first), the cheapest listing with an exact price is opened and bought: the fee leaves
+    // The list sorted by value (dearest first), the cheapest listing with an exact price is opened and bought: the fee leaves
     // the saved cash, he joins the saved squad, leaves the list, and the screen goes back to the shorter list.
     [Fact]
     public void Transfers_BuyingFromTheListPaysTheFeeAndSignsThePlayer()

@@ -130,7 +130,7 @@ public class JobSeasonTests : IClassFixture<JobSeasonTests.FirstMatchPlayed>
         return dataPath;
     }
 
-    // Job 5: after full time the ratings, the week's results (the other fixtures simulated), the table and
+    // After full time the ratings, the week's results (the other fixtures simulated), the table and
     // the ad step follow one another and the game is back at practice, a week on. The ad shows and finishes,
     // which ends the ad step.
     [Fact]
@@ -177,7 +177,7 @@ public class JobSeasonTests : IClassFixture<JobSeasonTests.FirstMatchPlayed>
         Assert.Equal(int.Parse(bonus.Groups[1].Value.Replace(",", "")), Int(data, "weekly_MatchBonus"));
     }
 
-    // Job 6: the last week over, the match button shows the season's end (prize money); ending it records the
+    // The last week over, the match button shows the season's end (prize money); ending it records the
     // season in the history, and the new season starts at week 1 of the next year with new fixtures and TV money.
     [Fact]
     public void SeasonEnd_HistoryNewFixturesThenNewSeason()

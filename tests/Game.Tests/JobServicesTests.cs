@@ -59,7 +59,7 @@ public class JobServicesTests
             Save_EditClubName.add_EditClubName(teamAndName[i], teamAndName[i + 1]);
     }
 
-    // Job 12: a club's name edited on the table screen (the whole typed line, spaces and all) shows there at
+    // A club's name edited on the table screen (the whole typed line, spaces and all) shows there at
     // once and again after the next start; the export writes every club's name to the club-name file.
     [Fact]
     public void EditedClubNameShowsOnNextStart()
@@ -84,7 +84,7 @@ public class JobServicesTests
         Assert.Contains("<team>ENG1_01</team>", exported);
     }
 
-    // Job 12 rules: a second edit of the same club replaces the first (one entry, the last name), and
+    // A second edit of the same club replaces the first (one entry, the last name), and
     // a corrupt edit file falls back to its backup, which is copied back over the main file.
     [Fact]
     public void ClubNameReeditReplacesAndCorruptFileFallsBackToBackup()
@@ -106,7 +106,7 @@ public class JobServicesTests
         Assert.Contains("<nameEdit>Second Name</nameEdit>", restored);
     }
 
-    // Job 13: the shop's prices come from the store; a purchase the store declines grants nothing and
+    // The shop's prices come from the store; a purchase the store declines grants nothing and
     // shows the failure; a restore is refused on this platform. Typed commands reach no further than the
     // buttons: the store's static grants are no button's, and a wrong argument is answered and the run goes
     // on. Nothing is granted.
@@ -135,7 +135,7 @@ public class JobServicesTests
         Assert.Contains("<setting_Remove_Ads>false</setting_Remove_Ads>", settings);
     }
 
-    // Job 14: a rewarded ad finishes in the stand-in and pays the reward it shows; each finished ad
+    // A rewarded ad finishes in the stand-in and pays the reward it shows; each finished ad
     // pays that one reward (not the week's running ad bonus), and the count reaches the analytics file.
     [Fact]
     public void RewardedAdPaysItsRewardOncePerFinishedAd()
@@ -156,7 +156,7 @@ public class JobServicesTests
         Assert.Contains("<ads_video_watched>2</ads_video_watched>", analytics);
     }
 
-    // Job 14: with ads removed the post-match ad is not asked for (no ads object is needed then).
+    // With ads removed the post-match ad is not asked for (no ads object is needed then).
     [Fact]
     public void PostMatchAdIsSkippedWhenAdsAreRemoved()
     {
@@ -176,7 +176,7 @@ public class JobServicesTests
         }
     }
 
-    // Job 15: an analytics event goes out through the stand-in and the project's own counters are
+    // An analytics event goes out through the stand-in and the project's own counters are
     // saved to Keep/ANALYTICS.xml.
     [Fact]
     public void AnalyticsEventIsSentAndCountersSaved()
@@ -192,7 +192,7 @@ public class JobServicesTests
         Assert.Contains("<numberAppStarted>1</numberAppStarted>", analytics);
     }
 
-    // Job 15 rules: the saved counters go on over a restart (each start counts once, on top of the
+    // The saved counters go on over a restart (each start counts once, on top of the
     // loaded counters), and a corrupt counters file falls back to its backup.
     [Fact]
     public void AnalyticsCountersSurviveRestartAndCorruptFileFallsBackToBackup()
@@ -215,7 +215,7 @@ public class JobServicesTests
         Assert.Contains("<ads_video_watched>1</ads_video_watched>", restored);
     }
 
-    // Job 15 rule: the season event reports the rewarded ads the season counted (Save_Data.ads_video),
+    // The season event reports the rewarded ads the season counted (Save_Data.ads_video),
     // not a counter nothing writes. In-process: the event needs no scene.
     [Fact]
     public void SeasonAdsEventReportsTheCountedAds()
@@ -247,7 +247,7 @@ public class JobServicesTests
         Assert.Contains("Analytics: OnSeasonComplete_Other {playerTeam=ENG5_23, league=5, ads_video=3, ads_video_started=0, ads_video_watched=7}", output.ToString());
     }
 
-    // Job 17: the rate button opens the store page; "never" is saved and kept over a restart. The share
+    // The rate button opens the store page; "never" is saved and kept over a restart. The share
     // links (in-process, no scene needed) open the share address with the text escaped.
     [Fact]
     public void RateAppOpensAndNeverIsSavedAndShareLinksOpen()
@@ -270,7 +270,7 @@ public class JobServicesTests
         Assert.StartsWith("http://www.facebook.com/sharer.php?u=http%3A%2F%2F", Application.lastOpenedURL);
     }
 
-    // Job 17 rule: the prompt is not asked again after "never", nor for the build "later" was chosen
+    // The prompt is not asked again after "never", nor for the build "later" was chosen
     // in; a newer build asks again.
     [Fact]
     public void RatePromptHonoursNeverAndLater()
@@ -308,7 +308,7 @@ public class JobServicesTests
         }
     }
 
-    // Job 18: the play button posts PRACTICE_OVER; the notifications move Soccer.State on to the
+    // The play button posts PRACTICE_OVER; the notifications move Soccer.State on to the
     // match set-up, which puts the fixture's opponent on the scoreboard in place of "Practice".
     [Fact]
     public void PlayMatchNotificationsDriveTheStateToTheMatch()

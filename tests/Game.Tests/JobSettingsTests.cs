@@ -45,7 +45,7 @@ public class JobSettingsTests
     static string SliderValue(List<string> screen, string slider) =>
         screen.Single(l => l.Contains("/" + slider + "/Text_Value: ")).Split(": ")[1];
 
-    // Job 9: every settings slider and toggle, saved to the password archive and read back on the next start. A slider
+    // Every settings slider and toggle, saved to the password archive and read back on the next start. A slider
     // moves with its handler, so the Set buttons that read their slider (language, resolution, depth of field) take its value.
     [Fact]
     public void SlidersAndTogglesAreSavedAndReadBackOnTheNextStart()
@@ -84,7 +84,7 @@ public class JobSettingsTests
         Assert.Equal("true", saved.Element("setting_AltPlayerColors").Value);
     }
 
-    // Job 10: a new career runs the tutorials: the first swipe in practice, then the tactics, squad and transfers screens,
+    // A new career runs the tutorials: the first swipe in practice, then the tactics, squad and transfers screens,
     // each page closed with the tutorial's Continue button; every finished tutorial is saved in the settings archive.
     [Fact]
     public void NewCareerRunsTheTutorialsThroughTheContinueButtons()
@@ -106,7 +106,7 @@ public class JobSettingsTests
         Assert.Equal("false", saved.Element("reset_tutorial").Value);
     }
 
-    // Job 19: during a match (day/night in its match mode) the camera slider goes through all 13 cameras and back,
+    // During a match (day/night in its match mode) the camera slider goes through all 13 cameras and back,
     // and the music and sound toggles switch the audio, without a fault. The first match's controls tutorial
     // (three pages, each closed with Continue) is saved as done.
     [Fact]

@@ -46,7 +46,7 @@ public class JobStartSaveTests
         }
     }
 
-    // Job 1: a fresh start loads strings, names, the 35 leagues, settings and achievements and offers a new career;
+    // A fresh start loads strings, names, the 35 leagues, settings and achievements and offers a new career;
     // the second start with the same data path loads the saved career instead of offering a new one.
     [Fact]
     public void StartUp_FreshStartOffersNewCareer_SecondStartLoadsIt()
@@ -67,7 +67,7 @@ public class JobStartSaveTests
         Assert.Equal(TeamButton(first, 1), HomeTeam(second));
     }
 
-    // Job 2: country, league, team; Escape and the back button step back team -> league -> country; the club chosen
+    // Country, league, team; Escape and the back button step back team -> league -> country; the club chosen
     // after that is the one the career starts with and saves.
     [Fact]
     public void ChooseClub_BackStepsAndTheChosenClubIsSaved()
@@ -88,7 +88,7 @@ public class JobStartSaveTests
         Assert.Contains("<league>5</league>", saveData);
     }
 
-    // Job 2: a new player has only the lowest tier; a click on a locked tier (the top one, or the one just above the
+    // A new player has only the lowest tier; a click on a locked tier (the top one, or the one just above the
     // unlocked tier) leaves the choice on the league screen and creates no career.
     [Fact]
     public void ChooseClub_LockedTierCannotBeChosen()
@@ -105,7 +105,7 @@ public class JobStartSaveTests
         Assert.False(saved);
     }
 
-    // Job 11: a career is saved as one archive holding every part; the next start backs the archive up as
+    // A career is saved as one archive holding every part; the next start backs the archive up as
     // SAVE_GAME.old and the settings archive as Keep/SAVE_SETTINGS.old.
     [Fact]
     public void Save_ArchiveHoldsEveryPart_NextStartBacksItUp()
@@ -128,7 +128,7 @@ public class JobStartSaveTests
         Assert.True(backup && settingsBackup);
     }
 
-    // Job 11: SAVE_GAME.sav overwritten with garbage falls back to SAVE_GAME.old on the next start and the career
+    // SAVE_GAME.sav overwritten with garbage falls back to SAVE_GAME.old on the next start and the career
     // goes on; with no backup yet the start offers a new career.
     [Fact]
     public void CorruptSaveArchive_FallsBackToBackup_OrNewCareerWithoutOne()
@@ -155,7 +155,7 @@ public class JobStartSaveTests
         Assert.Equal(new[] { Text("S_ChooseCountry") }, Titles(fresh));
     }
 
-    // Job 11: an unreadable entry in a readable archive is read from its .old entry; the start goes on to practice
+    // An unreadable entry in a readable archive is read from its .old entry; the start goes on to practice
     // (in archive mode there are no plain files to copy back).
     [Fact]
     public void BrokenEntries_AreReadFromTheirOldEntries()
@@ -174,7 +174,7 @@ public class JobStartSaveTests
         Assert.Contains(HostRun.Screen(output), l => l.EndsWith("Message_Match_Text: " + Text("S_Practice")));
     }
 
-    // Job 11: a part the career cannot do without (the squad) unreadable and with no .old entry yet: the start
+    // A part the career cannot do without (the squad) unreadable and with no .old entry yet: the start
     // restarts to a new career instead of going on with an empty squad.
     [Fact]
     public void BrokenSquadWithoutOldEntry_RestartsToNewCareer()
@@ -190,7 +190,7 @@ public class JobStartSaveTests
         Assert.Equal(new[] { Text("S_ChooseCountry") }, Titles(output));
     }
 
-    // Job 11: a completed achievement is kept: the next start loads Keep/ACHIEVEMENTS.xml, the achievements screen
+    // A completed achievement is kept: the next start loads Keep/ACHIEVEMENTS.xml, the achievements screen
     // counts it, and the quit save writes it back.
     [Fact]
     public void Achievements_CompletionSurvivesTheNextStart()
@@ -208,7 +208,7 @@ public class JobStartSaveTests
         Assert.Contains("<ID>HATTRICK</ID>\n      <times_completed>1<", saved.Replace("\r", ""));
     }
 
-    // Job 11: the restart dialog's yes deletes the career and goes back to choose a country; Keep/ stays.
+    // The restart dialog's yes deletes the career and goes back to choose a country; Keep/ stays.
     [Fact]
     public void Restart_ClearsTheCareerAndKeepsSettings()
     {
@@ -226,7 +226,7 @@ public class JobStartSaveTests
         Assert.True(settings && achievements);
     }
 
-    // Job 11: an archive becomes unreadable during play; pausing (Soccer.OnApplicationPause) writes the save archive
+    // An archive becomes unreadable during play; pausing (Soccer.OnApplicationPause) writes the save archive
     // again from the career in memory, quitting (Soccer.OnApplicationQuit) the settings archive, so the next start
     // loads both without falling back to a backup.
     [Fact]
@@ -254,7 +254,7 @@ public class JobStartSaveTests
         Assert.Contains("Save_Settings.Load", next);
     }
 
-    // Job 11: Back at the top level opens the quit dialog, and its Yes closes the game as on a device: the quit save
+    // Back at the top level opens the quit dialog, and its Yes closes the game as on a device: the quit save
     // (Soccer.OnApplicationQuit) runs and the program ends, so the commands after it do not run.
     [Fact]
     public void QuitDialogYes_SavesAndEndsTheProgram()

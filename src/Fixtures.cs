@@ -180,7 +180,6 @@ public class Fixtures
 				int weeknum = 0;
 				int rounds = fixtureArray.Length;
 				int matchesPerRound = tempTeamList.Count / 2;
-				int ftest = 0;
 				for ( int round = 0; round < rounds; round++ )
 				{
 					weeknum++;
@@ -195,7 +194,6 @@ public class Fixtures
 						tempFixture.teamHome = teamList[fixtureArray[round][match].home].team;
 						tempFixture.teamAway = teamList[fixtureArray[round][match].away].team;
 						tempFixture.scorers = new List<Scorers>();
-						ftest++;
 						Soccer.fixtures.fixtureList.Add(tempFixture);
 					}
 				}
@@ -216,7 +214,6 @@ public class Fixtures
 						tempFixture.teamHome = teamList[fixtureArray[round][match].away].team;
 						tempFixture.teamAway = teamList[fixtureArray[round][match].home].team;
 						tempFixture.scorers = new List<Scorers>();
-						ftest++;
 						Soccer.fixtures.fixtureList.Add(tempFixture);
 					}
 				}

@@ -59,17 +59,17 @@ public class GUIBar_Star_Script : MonoBehaviour {
 		percent = Mathf.Clamp(percent, 0.0f, 1.0f);
 		float c = percent * 1.0f;
 		if (GoldSilverBronze) {
-			float wert = 1.0f / 3.0f;
-			if (c <= wert) {
+			float third = 1.0f / 3.0f;
+			if (c <= third) {
 				starColor = Game_GlobalVar.ColorBronze;
 				// Rescales c to 0..1 within the band: percent 0.5 is silver with c = 0.5.
-				c = c / (wert);
-			} else if (c <= wert * 2) {
+				c = c / (third);
+			} else if (c <= third * 2) {
 				starColor = Game_GlobalVar.ColorSilver;
-				c = (c - wert) / (wert);
+				c = (c - third) / (third);
 			} else {
 				starColor = Game_GlobalVar.ColorGold;
-				c = (c - wert * 2) / (wert);
+				c = (c - third * 2) / (third);
 			}
 		} else {
 			starColor = Game_GlobalVar.ColorGold;

@@ -2536,7 +2536,7 @@ public partial class Player : MonoBehaviour {
 	}
 	
 	public void add_MatchRating(Match_Rating rating, Vector3 pos = default(Vector3)) {
-		int test = 0;
+		int bonus = 0;
 		if(match_Var.onPitch) {
 			bool oppositeDirection = true;
 
@@ -2577,40 +2577,40 @@ public partial class Player : MonoBehaviour {
 					// The pass bonus grows with the combo. Example: bonus_pass 10 on the third
 					// pass in a row adds 30. LOST_POSSESSION resets the combo.
 					string messageText = Strings.getString("S_Message_Pass") + "   x" + team.match_Var.passCombo;
-					test = team.AddMatchBonus(Game.game.gameSettings.bonus_pass * team.match_Var.passCombo, "S_Message_Pass");
-					GUI_Manager.addScoreMessage(messageText, test, pos, team, oppositeDirection, posRight);
+					bonus = team.AddMatchBonus(Game.game.gameSettings.bonus_pass * team.match_Var.passCombo, "S_Message_Pass");
+					GUI_Manager.addScoreMessage(messageText, bonus, pos, team, oppositeDirection, posRight);
 					break;
 				case Match_Rating.THROUGH_BALL:
 					team.match_Var.throughBallTotal++;
 					string messageText_3 = Strings.getString("S_Message_ThroughBall");
-					test = team.AddMatchBonus(Game.game.gameSettings.bonus_throughBall, "S_Message_ThroughBall");   // one - two bonus for through ball
-					GUI_Manager.addScoreMessage(messageText_3, test, pos, team, oppositeDirection, posRight);
+					bonus = team.AddMatchBonus(Game.game.gameSettings.bonus_throughBall, "S_Message_ThroughBall");   // one - two bonus for through ball
+					GUI_Manager.addScoreMessage(messageText_3, bonus, pos, team, oppositeDirection, posRight);
 					break;
 				case Match_Rating.MIS_PASS:
 					team.match_Var.MisPassTotal++;
 					string messageText2 = Strings.getString("S_Message_MisPass");
-					test = team.AddMatchBonus(Game.game.gameSettings.bonus_misPass, "S_Message_MisPass");
-					GUI_Manager.addScoreMessage(messageText2, test, pos, team, oppositeDirection, posRight);
+					bonus = team.AddMatchBonus(Game.game.gameSettings.bonus_misPass, "S_Message_MisPass");
+					GUI_Manager.addScoreMessage(messageText2, bonus, pos, team, oppositeDirection, posRight);
 					break;
 				case Match_Rating.TACKLE:
 					team.match_Var.tackleTotal++;
 					string messageText5 = Strings.getString("S_Message_Tackle");
-					test = team.AddMatchBonus(Game.game.gameSettings.bonus_tackle, "S_Message_Tackle");
-					GUI_Manager.addScoreMessage(messageText5, test, transform.position, team, oppositeDirection, posRight);
+					bonus = team.AddMatchBonus(Game.game.gameSettings.bonus_tackle, "S_Message_Tackle");
+					GUI_Manager.addScoreMessage(messageText5, bonus, transform.position, team, oppositeDirection, posRight);
 					break;
 				case Match_Rating.TACKLE_MISSED:
 					team.match_Var.tackleMissedTotal++;
 					string messageText6 = Strings.getString("S_Message_Missed");
-					test = team.AddMatchBonus(Game.game.gameSettings.bonus_tackleMissed, "S_Message_Missed");
-					GUI_Manager.addScoreMessage(messageText6, test, transform.position, team, oppositeDirection, posRight);
+					bonus = team.AddMatchBonus(Game.game.gameSettings.bonus_tackleMissed, "S_Message_Missed");
+					GUI_Manager.addScoreMessage(messageText6, bonus, transform.position, team, oppositeDirection, posRight);
 					break;
 				case Match_Rating.SHOT:
 					break;
 				case Match_Rating.GOAL:
 					team.match_Var.goalTotal++;
 					string messageText7 = Strings.getString("S_Message_Goal");
-					test = team.AddMatchBonus(Game.game.gameSettings.bonus_goal, "S_Message_Goal");
-					GUI_Manager.addScoreMessage(messageText7, test, Vector3.zero, team, oppositeDirection, posRight);
+					bonus = team.AddMatchBonus(Game.game.gameSettings.bonus_goal, "S_Message_Goal");
+					GUI_Manager.addScoreMessage(messageText7, bonus, Vector3.zero, team, oppositeDirection, posRight);
 					
 					if(team.team == Soccer.teamPlayer.team && Soccer.State == Game_State.IN_PROGRESS) {
 						if(team.match_Var.passCombo >= 5) Achievement_Manager.CompleteAchievement(AchievementID.JUST_LIKE_BRAZIL, false, false);
@@ -2624,35 +2624,35 @@ public partial class Player : MonoBehaviour {
 				case Match_Rating.SAVE:
 					team.match_Var.saveTotal++;
 					string messageText8 = Strings.getString("S_Message_Save");
-					test = team.AddMatchBonus(Game.game.gameSettings.bonus_save, "S_Message_Save");
-					GUI_Manager.addScoreMessage(messageText8, test, transform.position, team, oppositeDirection, posRight);
+					bonus = team.AddMatchBonus(Game.game.gameSettings.bonus_save, "S_Message_Save");
+					GUI_Manager.addScoreMessage(messageText8, bonus, transform.position, team, oppositeDirection, posRight);
 					break;
 				case Match_Rating.GOAL_CONCEDED:
 					if(match_Var.pitchPosition.lengthways == Pitch_Length.GK) {
 						team.match_Var.goalConcededTotal++;
 						string messageText9 = Strings.getString("S_Message_Conceded");
-						test = team.AddMatchBonus(Game.game.gameSettings.bonus_goalConceded, "S_Message_Conceded");
-						GUI_Manager.addScoreMessage(messageText9, test, Vector3.zero, team, oppositeDirection, posRight);
+						bonus = team.AddMatchBonus(Game.game.gameSettings.bonus_goalConceded, "S_Message_Conceded");
+						GUI_Manager.addScoreMessage(messageText9, bonus, Vector3.zero, team, oppositeDirection, posRight);
 					}
 					break;
 				case Match_Rating.LOST_POSSESSION:
 					team.match_Var.passCombo = 0;
 					team.match_Var.lostPossessionTotal++;
 					string messageText10 = Strings.getString("S_Message_Possession");
-					test = team.AddMatchBonus(Game.game.gameSettings.bonus_lostPossession, "S_Message_Possession");
-					GUI_Manager.addScoreMessage(messageText10, test, transform.position, team, oppositeDirection, posRight);
+					bonus = team.AddMatchBonus(Game.game.gameSettings.bonus_lostPossession, "S_Message_Possession");
+					GUI_Manager.addScoreMessage(messageText10, bonus, transform.position, team, oppositeDirection, posRight);
 					break;
 				case Match_Rating.TACKLE_AVOIDED:
 					team.match_Var.tackleAvoidedTotal++;
 					string messageText11 = Strings.getString("S_Message_Tackle") + " " + Strings.getString("S_Message_Avoided");
-					test = team.AddMatchBonus(Game.game.gameSettings.bonus_tackleAvoided, "S_Message_Avoided");
-					GUI_Manager.addScoreMessage(messageText11, test, transform.position, team, oppositeDirection, posRight);
+					bonus = team.AddMatchBonus(Game.game.gameSettings.bonus_tackleAvoided, "S_Message_Avoided");
+					GUI_Manager.addScoreMessage(messageText11, bonus, transform.position, team, oppositeDirection, posRight);
 					break;
 				case Match_Rating.DRIBBLE:
 					team.match_Var.dribbleTotal++;
 					string messageText12 = Strings.getString("S_Message_Dribble");
-					test = team.AddMatchBonus(Game.game.gameSettings.bonus_dribble, "S_Message_Dribble");
-					GUI_Manager.addScoreMessage(messageText12, test, transform.position, team, oppositeDirection, posRight);
+					bonus = team.AddMatchBonus(Game.game.gameSettings.bonus_dribble, "S_Message_Dribble");
+					GUI_Manager.addScoreMessage(messageText12, bonus, transform.position, team, oppositeDirection, posRight);
 					
 					if(team == Soccer.teamPlayer && Soccer.State == Game_State.IN_PROGRESS) {
 						Achievement_Manager.updateAchievementCounter(AchievementID.DRIBBLER);
@@ -2661,32 +2661,32 @@ public partial class Player : MonoBehaviour {
 				case Match_Rating.LOST_CONTROL:
 					team.match_Var.lostControlTotal++;
 					string messageText14 = Strings.getString("S_Message_ControlBad");
-					test = team.AddMatchBonus(Game.game.gameSettings.bonus_lostControl, "S_Message_ControlBad");
-					GUI_Manager.addScoreMessage(messageText14, test, transform.position, team, oppositeDirection, posRight);
+					bonus = team.AddMatchBonus(Game.game.gameSettings.bonus_lostControl, "S_Message_ControlBad");
+					GUI_Manager.addScoreMessage(messageText14, bonus, transform.position, team, oppositeDirection, posRight);
 					break;
 				case Match_Rating.MIS_CONTROL:
 					team.match_Var.misControlTotal++;
 					string messageText15 = Strings.getString("S_Message_ControlBad");
-					test = team.AddMatchBonus(Game.game.gameSettings.bonus_misControl, "S_Message_ControlBad");
-					GUI_Manager.addScoreMessage(messageText15, test, transform.position, team, oppositeDirection, posRight);
+					bonus = team.AddMatchBonus(Game.game.gameSettings.bonus_misControl, "S_Message_ControlBad");
+					GUI_Manager.addScoreMessage(messageText15, bonus, transform.position, team, oppositeDirection, posRight);
 					break;
 				case Match_Rating.SPEED:
 					team.match_Var.speedTotal++;
 					string messageText16 = Strings.getString("S_Message_Speed");
-					test = team.AddMatchBonus(Game.game.gameSettings.bonus_speed, "S_Message_Speed");
-					GUI_Manager.addScoreMessage(messageText16, test, transform.position, team, oppositeDirection, posRight);
+					bonus = team.AddMatchBonus(Game.game.gameSettings.bonus_speed, "S_Message_Speed");
+					GUI_Manager.addScoreMessage(messageText16, bonus, transform.position, team, oppositeDirection, posRight);
 					break;
 				case Match_Rating.LAZY:
 					team.match_Var.lazyTotal++;
 					string messageText17 = Strings.getString("S_Message_Lazy");
-					test = team.AddMatchBonus(Game.game.gameSettings.bonus_lazy, "S_Message_Lazy");
-					GUI_Manager.addScoreMessage(messageText17, test, transform.position, team, oppositeDirection, posRight);
+					bonus = team.AddMatchBonus(Game.game.gameSettings.bonus_lazy, "S_Message_Lazy");
+					GUI_Manager.addScoreMessage(messageText17, bonus, transform.position, team, oppositeDirection, posRight);
 					break;
 				case Match_Rating.LAZY_TOO_MUCH_SPRINT:
 					team.match_Var.lazyTotal++;
 					string messageText18 = Strings.getString("S_Message_Lazy");
-					test = team.AddMatchBonus(Game.game.gameSettings.bonus_lazy, "S_Message_Lazy");
-					GUI_Manager.addScoreMessage(messageText18, test, transform.position, team, oppositeDirection, posRight);
+					bonus = team.AddMatchBonus(Game.game.gameSettings.bonus_lazy, "S_Message_Lazy");
+					GUI_Manager.addScoreMessage(messageText18, bonus, transform.position, team, oppositeDirection, posRight);
 					break;
 				case Match_Rating.FOUL:
 					break;
@@ -2699,14 +2699,14 @@ public partial class Player : MonoBehaviour {
 				case Match_Rating.OWN_GOAL:
 					team.match_Var.goalOwnTotal++;
 					string messageText24 = Strings.getString("S_Message_OwnGoal");
-					test = team.AddMatchBonus(Game.game.gameSettings.bonus_goalOwn, "S_Message_OwnGoal");
-					GUI_Manager.addScoreMessage(messageText24, test, transform.position, team, oppositeDirection, posRight);
+					bonus = team.AddMatchBonus(Game.game.gameSettings.bonus_goalOwn, "S_Message_OwnGoal");
+					GUI_Manager.addScoreMessage(messageText24, bonus, transform.position, team, oppositeDirection, posRight);
 					break;
 				case Match_Rating.CLEAN_SHEET:
 					team.match_Var.cleanSheetTotal++;
 					string messageText25 = Strings.getString("S_Message_CleanSheet");
-					test = team.AddMatchBonus(Game.game.gameSettings.bonus_cleanSheet, "S_Message_CleanSheet");
-					GUI_Manager.addScoreMessage(messageText25, test, transform.position, team, oppositeDirection, posRight);
+					bonus = team.AddMatchBonus(Game.game.gameSettings.bonus_cleanSheet, "S_Message_CleanSheet");
+					GUI_Manager.addScoreMessage(messageText25, bonus, transform.position, team, oppositeDirection, posRight);
 					break;
 			}
 			
@@ -2714,7 +2714,7 @@ public partial class Player : MonoBehaviour {
 			add_MatchRatingMember(rating);
 			
 			// Any positive bonus during a real match can trigger BIG_TIME checks.
-			if(test > 0 && Soccer.State == Game_State.IN_PROGRESS) {
+			if(bonus > 0 && Soccer.State == Game_State.IN_PROGRESS) {
 				Abilities_Manager.checkBigTime(this);
 			}
 		}

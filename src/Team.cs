@@ -1903,9 +1903,9 @@ public class Team
 				tempSuitability = 0;
 				bestPlayerSuitability = 0;
 
-				for(int munk = 0; munk < match_Var.players.Count(); munk++)
+				for(int playerIndex = 0; playerIndex < match_Var.players.Count(); playerIndex++)
 				{
-					Player tempPlayer = match_Var.players[munk];
+					Player tempPlayer = match_Var.players[playerIndex];
 
 					// Distance counts double, so 1 unit of distance outweighs a 1-point bonus by
 					// 2. Every adjustment below is sized against this.
@@ -1996,7 +1996,7 @@ public class Team
 						// The currently controlled index never competes for best. Its score is
 						// only stored in suitability_prev, so the check below compares a different
 						// player against it.
-						if(bestPlayerSuitability_Prev == munk)
+						if(bestPlayerSuitability_Prev == playerIndex)
 						{
 							suitability_prev = tempSuitability;
 						}
@@ -2004,7 +2004,7 @@ public class Team
 						{
 							suitability = tempSuitability;
 							
-							bestPlayerSuitability = munk;
+							bestPlayerSuitability = playerIndex;
 						}
 					}
 				}

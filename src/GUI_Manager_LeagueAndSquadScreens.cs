@@ -682,11 +682,11 @@ public partial class GUI_Manager : MonoBehaviour
 
                     if (f.teamHome == Soccer.saveData.playerTeam)
                     {
-                        ((Image)gui_Screen_Match_Home.transform.parent.GetComponent<Image>()).color = Game_GlobalVar.ColorHighlight;
+                        gui_Screen_Match_Home.transform.parent.GetComponent<Image>().color = Game_GlobalVar.ColorHighlight;
                     }
                     else
                     {
-                        ((Image)gui_Screen_Match_Home.transform.parent.GetComponent<Image>()).color = Game_GlobalFunc.ColorReplaceAlpha(Game_GlobalVar.ColorPrimary, 0.25f);
+                        gui_Screen_Match_Home.transform.parent.GetComponent<Image>().color = Game_GlobalFunc.ColorReplaceAlpha(Game_GlobalVar.ColorPrimary, 0.25f);
                     }
 
                     // Team Home Colours
@@ -714,11 +714,11 @@ public partial class GUI_Manager : MonoBehaviour
 
                     if (f.teamAway == Soccer.saveData.playerTeam)
                     {
-                        ((Image)gui_Screen_Match_Away.transform.parent.GetComponent<Image>()).color = Game_GlobalVar.ColorHighlight;
+                        gui_Screen_Match_Away.transform.parent.GetComponent<Image>().color = Game_GlobalVar.ColorHighlight;
                     }
                     else
                     {
-                        ((Image)gui_Screen_Match_Away.transform.parent.GetComponent<Image>()).color = Game_GlobalFunc.ColorReplaceAlpha(Game_GlobalVar.ColorPrimary, 0.25f);
+                        gui_Screen_Match_Away.transform.parent.GetComponent<Image>().color = Game_GlobalFunc.ColorReplaceAlpha(Game_GlobalVar.ColorPrimary, 0.25f);
                     }
 
                     // Team Away Colours

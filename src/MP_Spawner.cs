@@ -16,7 +16,7 @@ public class MP_Spawner : NetworkBehaviour
             // index and player_num are set after Spawn through the setters, so their dirty bits
             // carry them to clients.
             NetworkServer.Spawn(spawnMPObject);
-            team.match_Var.MPObjects[i] = spawnMPObject.GetComponent<MP_Object>() as MP_Object;
+            team.match_Var.MPObjects[i] = spawnMPObject.GetComponent<MP_Object>();
             team.match_Var.MPObjects[i].Networkindex = i;
 
             // MP_Object.Update relies on 0 for teamPlayer and 1 otherwise. Names count from 1, so
@@ -42,7 +42,7 @@ public class MP_Spawner : NetworkBehaviour
 
         GameObject spawnMPObject = (GameObject)Instantiate(Soccer.soccer.Prefab_Ball.gameObject, Vector3.zero, Quaternion.identity);
         NetworkServer.Spawn(spawnMPObject);
-        Soccer.ball = spawnMPObject.GetComponent<Ball>() as Ball;
+        Soccer.ball = spawnMPObject.GetComponent<Ball>();
         Soccer.ball.enabled = true;
 
     }

@@ -339,7 +339,7 @@ public class Save_Changes {
 
   public static void CheckNumTeamInLeague() {
     for ( int idx=0; idx < Soccer.allLeagues.Count; idx++ ) {
-      if ( (int) Soccer.allLeagues[ idx ].numTeams != Soccer.allLeagues[ idx ].teams.Count ) {
+      if ( Soccer.allLeagues[ idx ].numTeams != Soccer.allLeagues[ idx ].teams.Count ) {
         // Leagues above 5 are non-league and are allowed to vary in size; a mismatch in divisions
         // 1 to 5 pauses the game.
         if ( Soccer.allLeagues[ idx ].league > 5 ) {

@@ -761,7 +761,7 @@ public class Team
 				}
 			}
 
-			int random_value = Game_GlobalFunc.RandomSkew(0, 1000, (int)Game.game.gameSettings.PotentialPlayers);
+			int random_value = Game_GlobalFunc.RandomSkew(0, 1000, Game.game.gameSettings.PotentialPlayers);
 			float random_percentage = random_value / 1000.0f;
 
 			// Interpolates between low and max. Example: low 12, max 15 and a draw of 600/1000

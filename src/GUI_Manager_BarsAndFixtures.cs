@@ -525,7 +525,7 @@ public partial class GUI_Manager : MonoBehaviour
 					gui_Screen_ChooseTeam_Team_Buttons[i].transform.Find("Text").GetComponent<Text>().text = league.teams[i].name;
 					// The star bar expects a fraction. Quality 30 fills it and quality 15 gives
 					// 0.5.
-					gui_Screen_ChooseTeam_Team_Buttons[i].transform.Find("GUIBar_Star_ChooseTeam_Quality").GetComponent<GUIBar_Star_Script>().percent = league.teams[i].quality / 30f;
+					gui_Screen_ChooseTeam_Team_Buttons[i].transform.Find("GUIBar_Star_ChooseTeam_Quality").GetComponent<GUIBar_Star_Script>().percent = league.teams[i].quality / Football.maxAttributeWhole;
 					Tactic tactic;
 					// The return value of TryGetValue is ignored. An unknown formation leaves
 					// tactic at its default.

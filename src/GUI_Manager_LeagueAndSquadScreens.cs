@@ -236,7 +236,7 @@ public partial class GUI_Manager : MonoBehaviour
 
         Soccer.teamPlayer.getQuality(false);
         // Team quality is shown on a scale of 0 to 30. A quality of 15 fills half the bar.
-        gui_BarStar_Squad.percent = Soccer.teamPlayer.quality / 30.0f;
+        gui_BarStar_Squad.percent = Soccer.teamPlayer.quality / Football.maxAttributeWhole;
 
         // sortSquad reports whether the order changed. That result later triggers the saving
         // message and restarts the one-frame wait counter.
@@ -442,7 +442,7 @@ public partial class GUI_Manager : MonoBehaviour
         }
 
         Soccer.teamPlayer.getQuality(true);
-        gui_BarStar_SquadRatings.percent = Soccer.teamPlayer.quality / 30.0f;
+        gui_BarStar_SquadRatings.percent = Soccer.teamPlayer.quality / Football.maxAttributeWhole;
 
         Soccer.teamPlayer.sortSquad(true);
 
@@ -742,8 +742,8 @@ public partial class GUI_Manager : MonoBehaviour
 
                     // Both teams' quality bars use the same 0 to 30 scale. Only the player's team
                     // has its quality worked out again just before this.
-                    gui_BarStar_Home.percent = Team.findTeam(f.teamHome).quality / 30.0f;
-                    gui_BarStar_Away.percent = Team.findTeam(f.teamAway).quality / 30.0f;
+                    gui_BarStar_Home.percent = Team.findTeam(f.teamHome).quality / Football.maxAttributeWhole;
+                    gui_BarStar_Away.percent = Team.findTeam(f.teamAway).quality / Football.maxAttributeWhole;
 
                     break;
                 }

@@ -88,16 +88,21 @@ public class JobMultiplayerTests
                 {
                     string said = "";
                     string Client(string commands) { string printed = client.Do(commands); said += printed; return printed; }
-                    Client(Career.Replace("ChooseTeam 1", "ChooseTeam 2") + "click GUI_OnClick.OnClick_MP_Join\nframes 5");
-                    Run("click GUI_OnClick.OnClick_MP_Host\nframes 40\n");
-                    Assert.Equal(Football.Game_State.MP_HOST, Soccer.State);
-                    Client("frames 5");
-                    for (int i = 0; i < 6; i++)
+                    // The joiner joins, the host hosts, and the joiner's members and ready reach the host.
+                    void JoinAndGetReady(string joinerFirst)
                     {
-                        Run("frames 10\n");
-                        Client("frames 10");
+                        Client(joinerFirst + "click GUI_OnClick.OnClick_MP_Join\nframes 5");
+                        Run("click GUI_OnClick.OnClick_MP_Host\nframes 40\n");
+                        Assert.Equal(Football.Game_State.MP_HOST, Soccer.State);
+                        Client("frames 5");
+                        for (int i = 0; i < 6; i++)
+                        {
+                            Run("frames 10\n");
+                            Client("frames 10");
+                        }
+                        Assert.True(Soccer.match_MP.IsReady_Server && Soccer.match_MP.IsReady_Client);
                     }
-                    Assert.True(Soccer.match_MP.IsReady_Server && Soccer.match_MP.IsReady_Client);
+                    JoinAndGetReady(Career.Replace("ChooseTeam 1", "ChooseTeam 2"));
                     Assert.Equal(Football.Match_Type.FRIENDLY, Soccer.matchCurrent.type);
                     Assert.Equal(11, Soccer.teamOpponent.squad.Count);
 
@@ -126,14 +131,7 @@ public class JobMultiplayerTests
                     Assert.Equal(Football.Game_State.PRACTICE, Soccer.State);
 
                     // A second friendly in the same session: the joiner's members and ready reach the host again.
-                    Client("click GUI_OnClick.OnClick_MP_Join\nframes 5");
-                    Run("click GUI_OnClick.OnClick_MP_Host\nframes 40\n");
-                    for (int i = 0; i < 6; i++)
-                    {
-                        Client("frames 10");
-                        Run("frames 10\n");
-                    }
-                    Assert.True(Soccer.match_MP.IsReady_Server && Soccer.match_MP.IsReady_Client);
+                    JoinAndGetReady("");
                 }
             });
             Assert.Empty(HostRun.Exceptions(output));

@@ -638,8 +638,9 @@ public partial class GUI_Manager : MonoBehaviour
 		// Maps the slider back to a week: value 1 is week 1, value 0 is the last week. With 20
 		// teams there are 38 steps, so value 0.5 gives (0.5 * 38) + 1 = 20. The cast truncates
 		// toward zero, and the clamp keeps value 0 from giving week 39.
-		int week = (int)((1f - value) * League.NumberOfWeeks() + 1f);
-		week = Mathf.Clamp(week, 1, League.NumberOfWeeks());
+		int weeks = League.NumberOfWeeks();
+		int week = (int)((1f - value) * weeks + 1f);
+		week = Mathf.Clamp(week, 1, weeks);
 		// Only redraws when the week really changes, so dragging within one step does not rebuild
 		// the rows on every callback.
 		if (week != weekFixture)

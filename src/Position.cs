@@ -300,7 +300,7 @@ public class Position {
 			}
 
 			posList [index_from].member = member_swapTo;
-			posList [index_from].memberID = member_swapTo.ID;
+			posList [index_from].memberID = member_swapTo == null ? 0 : member_swapTo.ID;
 
 			posList [index_to].member = member_swapFrom;
 			posList [index_to].memberID = member_swapFrom.ID;
@@ -317,7 +317,8 @@ public class Position {
 				}
 			}
 			posList [index_from].member = member_swapTo;
-			posList [index_from].memberID = member_swapTo.ID;
+			// A null member_swapTo leaves the place empty, with an ID that no member has.
+			posList [index_from].memberID = member_swapTo == null ? 0 : member_swapTo.ID;
 
 			// Only one of the two was on the pitch, so this is a real substitution: it uses up one
 			// of the remaining subs and marks who left.

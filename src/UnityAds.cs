@@ -30,8 +30,8 @@ public class UnityAds : MonoBehaviour
         
         gameId = null;
 
-        // Both platforms start with the Android game ID, so iosGameId is never read here.
-        gameId = androidGameId;
+        // An iOS device uses the iOS game ID; every other platform uses the Android one.
+        gameId = Application.platform == RuntimePlatform.IPhonePlayer ? iosGameId : androidGameId;
 
         // The checks run in order and only the last branch initializes, so an empty ID or
         // unsupported platform logs and leaves ads off.
